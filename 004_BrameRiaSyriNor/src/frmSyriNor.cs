@@ -278,7 +278,7 @@ namespace BrameRia.SyriNor
 
 		private static bool IsInsideFolder(string BaseFolder, string CandidatePath)
 		{
-			string root = Path.GetFullPath(BaseFolder).TrimEnd('\\') + "\\";
+			string root = Path.GetFullPath(BaseFolder).TrimEnd('\\', Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
 			string full = Path.GetFullPath(CandidatePath);
 			return full.StartsWith(root, StringComparison.OrdinalIgnoreCase);
 		}

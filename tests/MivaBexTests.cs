@@ -1,0 +1,37 @@
+using System.IO;
+using System.Windows.Forms;
+using BrameRia.MivaBex;
+using Xunit;
+
+namespace BrameRia.Tests
+{
+    public class MivaBexTests
+    {
+        [Fact]
+        public void ResManagementReadsTheModuleFileAndFallsBackToEnglish()
+        {
+            string dir = Path.Combine(Application.StartupPath, "Language");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "ENtestmodStrings.xml"), "<LanguageFile><Hello>Hello</Hello><Bye>Bye</Bye></LanguageFile>");
+            File.WriteAllText(Path.Combine(dir, "FRtestmodStrings.xml"), "<LanguageFile><Hello>Bonjour</Hello></LanguageFile>");
+
+            ResManagement fr = new ResManagement("fr", "TestMod");
+            Assert.Equal("Bonjour", fr.GetString("Hello"));
+            Assert.Equal("Bye", fr.GetString("Bye"));
+            Assert.Equal("Hello", new ResManagement("xx", "TestMod").GetString("Hello"));
+        }
+
+        [Fact]
+        public void G10XmlDocumentLoadsAndSavesPlainXmlUnchanged()
+        {
+            string file = Path.GetTempFileName();
+            string xml = "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<ApplicationSettings>\n  <System>a &amp; b</System>\n</ApplicationSettings>";
+            File.WriteAllText(file, xml);
+            G10XmlDocument doc = new G10XmlDocument();
+            doc.Load(file);
+            Assert.Equal("a & b", doc.SelectSingleNode("/ApplicationSettings/System").InnerText);
+            doc.Save(file);
+            Assert.Equal(xml, File.ReadAllText(file).TrimStart('\uFEFF'));
+        }
+    }
+}

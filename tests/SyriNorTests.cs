@@ -1,0 +1,92 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.IO.Compression;
+using BrameRia.SyriNor;
+using Xunit;
+
+namespace BrameRia.Tests
+{
+    public class SyriNorTests
+    {
+        // A program folder with SyriNor, a pending update and shell scripts in place of the programs it starts.
+        static string MakeProgramFolder(bool withMissingFile)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "syrinor-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(dir, "Update"));
+            foreach (string f in Directory.GetFiles(Path.GetDirectoryName(new Uri(typeof(frmSyriNor).Assembly.CodeBase).LocalPath)))
+                if (f.EndsWith(".dll") || f.EndsWith("SyriNor.exe"))
+                    File.Copy(f, Path.Combine(dir, Path.GetFileName(f)));
+            foreach (string sub in new[] { "Language", "exst", "Icons" })
+            {
+                Directory.CreateDirectory(Path.Combine(dir, sub));
+                using (ZipArchive zip = ZipFile.Open(Path.Combine(dir, sub, "pack.zip"), ZipArchiveMode.Create))
+                using (StreamWriter w = new StreamWriter(zip.CreateEntry(sub + ".txt").Open()))
+                    w.Write(sub);
+            }
+            File.WriteAllText(Path.Combine(dir, "Update", "a.txt"), "new a");
+            if (!withMissingFile)
+                File.WriteAllText(Path.Combine(dir, "Update", "b.txt"), "new b");
+            File.WriteAllText(Path.Combine(dir, "Update", "G10Install.xml"), "<UpdateRules>"
+                + "<Rule><UpdateType>1</UpdateType><FileName>a.txt</FileName></Rule>"
+                + "<Rule><UpdateType>1</UpdateType><FileName>b.txt</FileName><InstallPath>sub</InstallPath></Rule></UpdateRules>");
+            foreach (string exe in new[] { "Elvavio.exe", "ElvavioLinkRebuilderDe.exe" })
+                WriteScript(Path.Combine(dir, exe), "echo \"$(basename \"$0\") $@\" >> \"$(dirname \"$0\")/started.txt\"");
+            return dir;
+        }
+
+        static void WriteScript(string path, string body)
+        {
+            File.WriteAllText(path, "#!/bin/sh\n" + body + "\n");
+            Process.Start("chmod", "+x \"" + path + "\"").WaitForExit();
+        }
+
+        static void RunSyriNor(string dir)
+        {
+            ProcessStartInfo psi = new ProcessStartInfo("mono", "SyriNor.exe") { WorkingDirectory = dir, UseShellExecute = false };
+            psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+            using (Process p = Process.Start(psi))
+                Assert.True(p.WaitForExit(60000), "SyriNor did not exit");
+        }
+
+        [Fact]
+        public void InstallsThePendingUpdateOnceTheProgramHasStopped()
+        {
+            string dir = MakeProgramFolder(false);
+            File.Copy("/bin/sleep", Path.Combine(dir, "elvavio"));
+            Process running = Process.Start(Path.Combine(dir, "elvavio"), "2");
+            RunSyriNor(dir);
+
+            Assert.True(running.HasExited);
+            Assert.Equal("new a", File.ReadAllText(Path.Combine(dir, "a.txt")));
+            Assert.Equal("new b", File.ReadAllText(Path.Combine(dir, "sub", "b.txt")));
+            Assert.False(File.Exists(Path.Combine(dir, "Update", "G10Install.xml")));
+            foreach (string sub in new[] { "Language", "exst", "Icons" })
+                Assert.Equal(sub, File.ReadAllText(Path.Combine(dir, sub, sub + ".txt")));
+            Assert.Equal("ElvavioLinkRebuilderDe.exe /S\nElvavio.exe /NoLiveCheck\n", File.ReadAllText(Path.Combine(dir, "started.txt")));
+        }
+
+        [Fact]
+        public void KeepsTheInstallListWhenAListedFileIsMissing()
+        {
+            string dir = MakeProgramFolder(true);
+            RunSyriNor(dir);
+
+            Assert.Equal("new a", File.ReadAllText(Path.Combine(dir, "a.txt")));
+            Assert.True(File.Exists(Path.Combine(dir, "Update", "G10Install.xml")));
+        }
+
+        [Fact]
+        public void ReadsTheLanguageFromTheDataFolderSettings()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "syrinor-lang-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(dir, "Settings"));
+            string settings = Path.Combine(dir, "ZalreVel.xml");
+            File.WriteAllText(settings, "<ApplicationSettings><System><SystemDataDir>" + dir + "/</SystemDataDir></System></ApplicationSettings>");
+            Assert.Equal("de", frmSyriNor.GetLanguageFromSettings(settings));
+
+            File.WriteAllText(Path.Combine(dir, "Settings", "Settings.xml"), "<Settings><Language>en</Language></Settings>");
+            Assert.Equal("en", frmSyriNor.GetLanguageFromSettings(settings));
+        }
+    }
+}
