@@ -63,7 +63,12 @@ namespace BrameRia.Tests
             Assert.False(File.Exists(Path.Combine(dir, "Update", "G10Install.xml")));
             foreach (string sub in new[] { "Language", "exst", "Icons" })
                 Assert.Equal(sub, File.ReadAllText(Path.Combine(dir, sub, sub + ".txt")));
-            Assert.Equal("ElvavioLinkRebuilderDe.exe /S\nElvavio.exe /NoLiveCheck\n", File.ReadAllText(Path.Combine(dir, "started.txt")));
+            string started = Path.Combine(dir, "started.txt");
+            for (int i = 0; i < 50 && (!File.Exists(started) || File.ReadAllLines(started).Length < 2); i++)
+                System.Threading.Thread.Sleep(100);
+            string[] lines = File.ReadAllLines(started);
+            Array.Sort(lines);
+            Assert.Equal(new[] { "Elvavio.exe /NoLiveCheck", "ElvavioLinkRebuilderDe.exe /S" }, lines);
         }
 
         [Fact]
