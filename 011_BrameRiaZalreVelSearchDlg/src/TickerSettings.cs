@@ -12,7 +12,7 @@ using Crownwood.DotNetMagic.Docking;
 using Crownwood.DotNetMagic.Forms;
 using Crownwood.DotNetMagic.Menus;
 
-using DalbeLia.SearchServer;
+using Data_Search_Technologies.SearchServer;
 
 
 using BrameRia.MivaBex;
