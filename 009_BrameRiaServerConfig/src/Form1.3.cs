@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Crownwood.DotNetMagic.Docking;
 using Crownwood.DotNetMagic.Controls;
 using Crownwood.DotNetMagic.Common;
-using BrameRia.Util;
 
 namespace BrameRia.ServerConfig
 {
@@ -137,7 +136,9 @@ namespace BrameRia.ServerConfig
 				}
 			}
 
-			// The counter always starts at 1 because the first visible page is shown on load.
+			// The counter always starts at 1 because the first visible page is shown on load
+			// (Mono runs the PerformClick in btnOpen_Click during Load, .NET does not).
+			_iActStepPos = 1; this.tabControl.SelectedIndex = 0;
 			this.lbSteps.Text = "1 / "+_STEP_COUNT.ToString();
 
 			// Previous is off on the first page and Ok stays off until the wizard advances.

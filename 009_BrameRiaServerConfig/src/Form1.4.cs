@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Xml;
-using DotNetMagic.Controls;
 using Microsoft.Win32;
 using System.Security.AccessControl;
 
