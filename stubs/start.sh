@@ -8,3 +8,8 @@ if ! (echo > /dev/tcp/127.0.0.1/80) 2>/dev/null; then
   nohup mono WebServer/bin/Debug/WebServer.exe 80 > /tmp/brameria-webserver.log 2>&1 &
   for i in $(seq 50); do (echo > /dev/tcp/127.0.0.1/80) 2>/dev/null && break; sleep 0.2; done
 fi
+# A printer queue for the print previews (Mono's preview needs an installed printer).
+pgrep -x cupsd >/dev/null || cupsd
+for i in $(seq 10); do lpstat -r >/dev/null 2>&1 && break; sleep 1; done
+lpstat -p Preview >/dev/null 2>&1 || lpadmin -p Preview -E -v file:///dev/null
+lpadmin -d Preview

@@ -330,7 +330,7 @@ namespace BrameRia.CustomerFilter
 			for (int i = 0; i < masterxnode.ChildNodes.Count; i++) 
 			{
 				xnod = masterxnode.ChildNodes[i];
-				if (xnod.Name.ToLower() == "_evvarel_props")
+				if (xnod.Name.ToLower() == "_g10_props")
 					continue;
 
 				SpacingTagValue = 1;
@@ -347,7 +347,7 @@ namespace BrameRia.CustomerFilter
 				label.Name = "Label" + i.ToString();;
 				label.Text = node_name;
 				label.Tag = i;
-				if (xnod.HasChildNodes == false)
+				if (xnod.HasChildNodes == true)
 				{
 					// bold all tag-names where values exists
 					label.Font = new Font("Arial", 10, FontStyle.Bold, GraphicsUnit.Point);
