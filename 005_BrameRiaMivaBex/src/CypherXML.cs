@@ -91,6 +91,21 @@ namespace BrameRia.MivaBex
 		{
 		}
 
+        /// <summary>
+        /// Encrypts one text field (a stored password) into a single Base64 line.
+        /// </summary>
+        public static string EncodeField(string input)
+        {
+            PasswordDeriveBytes deriveBytes = new PasswordDeriveBytes("KEY_PASSWORD_PLACEHOLDER", Encoding.ASCII.GetBytes("SALT_PLACEHOLDER"));
+            return Convert.ToBase64String(Encrypt(Encoding.Unicode.GetBytes(input), deriveBytes.GetBytes(32), deriveBytes.GetBytes(16)));
+        }
+
+        public static string DecodeField(string input)
+        {
+            PasswordDeriveBytes deriveBytes = new PasswordDeriveBytes("KEY_PASSWORD_PLACEHOLDER", Encoding.ASCII.GetBytes("SALT_PLACEHOLDER"));
+            return Encoding.Unicode.GetString(Decrypt(Convert.FromBase64String(input), deriveBytes.GetBytes(32), deriveBytes.GetBytes(16)));
+        }
+
         public static string ExtractPassword(string path)
         {
             try

@@ -108,6 +108,24 @@ namespace BrameRia.ZalreVel
             get { return titleBar1; }
         }
 
+        public SiteSearch(BrameRia.MivaBex.ResManagement RM, string WebRulesPath, EventHandler arrowClick, ProxyInfo proxyInfo)
+        {
+            _myRM = RM;
+            _arrowClick = arrowClick;
+            this.proxyInfo = proxyInfo;
+            WebTabPage = new Crownwood.DotNetMagic.Controls.TabPage[10];
+            SearchMachines = new System.Windows.Forms.CheckBox[10, 10];
+            InitializeComponent();
+
+            _WebRulesPath = WebRulesPath;
+            LoadRules(_WebRulesPath);
+            BuildTabGroup();
+
+            titleBar1 = new TitleBar();
+            titleBar1.Text = "Site Search";
+            titleBar1.ButtonClick += new EventHandler(OnArrowClick);
+        }
+
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();

@@ -4,8 +4,7 @@ namespace BrameRia.ZalreVel {
 	using System.Net;
 	using System.Text;
 	using BrameRia.MivaBex;
-	using BrameRia.ZalreVel.SearchDlg.PublicDef;
-	using Microsoft.Win32;
+	using static BrameRia.ZalreVel.SearchDlg.PublicDef;
 	using System.Collections.Specialized;
 	using System.Windows.Forms;
 

@@ -10,9 +10,6 @@ using System.Collections.Specialized;
 using System.Xml;
 
 using Microsoft.Win32;
-using SharpIO;
-using XPButton;
-using BrameRia.PrioList;
 
 
 

@@ -9,7 +9,6 @@ using Crownwood.DotNetMagic.Forms;
 
 using BrameRia.MivaBex;
 using PrioList;
-using XPButton;
 
 namespace BrameRia.ZalreVel
 {

@@ -22,7 +22,6 @@ using Crownwood.DotNetMagic.Menus;
 using Crownwood.DotNetMagic.TaskDialog;
 
 using BrameRia.MivaBex;
-using WSSEval010101;
 
 namespace BrameRia.ZalreVel
 {
@@ -363,10 +362,10 @@ namespace BrameRia.ZalreVel
                 Directory.CreateDirectory(SettingsPath + "RemList");
             }
 
-            // The two list paths are kept with a trailing backslash, so file names can be appended
+            // The two list paths are kept with a trailing separator, so file names can be appended
             // directly. For example "C:\\Data\\MyList\\" + "name.wss".
-            SettingsPathMyList = SettingsPath + "MyList\\";
-            SettingsPathRemList = SettingsPath + "RemList\\";
+            SettingsPathMyList = SettingsPath + "MyList" + Path.DirectorySeparatorChar;
+            SettingsPathRemList = SettingsPath + "RemList" + Path.DirectorySeparatorChar;
 
 
             //frm initialisieren

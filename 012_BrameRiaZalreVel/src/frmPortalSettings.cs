@@ -24,6 +24,7 @@ namespace BrameRia.ZalreVel
         private BrameRia.MivaBex.ResManagement _myRM;
         private System.Windows.Forms.TextBox txtWebResultsMain;
         private System.Windows.Forms.TrackBar trkBarTimeOutMain;
+        private Crownwood.DotNetMagic.Controls.TabControl tabControlWebMain;
         private System.ComponentModel.Container components = null;
 
         #region Constructors
@@ -37,6 +38,7 @@ namespace BrameRia.ZalreVel
             _myRM = RM;
             txtWebResultsMain = _txtWebResultsMain;
             trkBarTimeOutMain = _trkBarTimeOutMain;
+            tabControlWebMain = _tabControlWeb;
 
             //
             // Required for Windows Form Designer support
@@ -263,11 +265,16 @@ namespace BrameRia.ZalreVel
 
         #region Events
         /// <summary>
-        /// Runs on every close, Escape included, and never cancels, so the values are always copied
-        /// back.
+        /// Runs on every close, Escape included, and never cancels, so the values and the engine tabs
+        /// are always given back.
         /// </summary>
         private void frmPortalSettings_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
+            Crownwood.DotNetMagic.Controls.TabPage[] pages = new Crownwood.DotNetMagic.Controls.TabPage[tabControlWeb.TabPages.Count];
+            tabControlWeb.TabPages.CopyTo(pages, 0);
+            tabControlWeb.TabPages.Clear();
+            tabControlWebMain.TabPages.Clear();
+            tabControlWebMain.TabPages.AddRange(pages);
             try
             {
                 this.txtWebResultsMain.Text = this.txtWebResults.Text;

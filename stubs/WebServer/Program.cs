@@ -17,6 +17,8 @@ namespace Stubs.WebServer
         // A route answers a request (returns true) or leaves it to the next one.
         static readonly List<Func<HttpListenerContext, bool>> Routes = new List<Func<HttpListenerContext, bool>>
         {
+            SearchEngine.Route,
+            Portal.Route,
         };
 
         public static void Main(string[] args)

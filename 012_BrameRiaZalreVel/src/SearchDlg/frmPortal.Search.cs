@@ -134,11 +134,18 @@ namespace BrameRia.ZalreVel.SearchDlg
 
 
 		/// <summary>
-		/// Has no constructor, so Felder and ConnectionNumber stay null until the caller creates
-		/// them.
+		/// One file type of the hits (Html, Pdf, ...); ConnectionNumber stays null until the caller
+		/// creates it.
 		/// </summary>
 		public struct EineStruktur
 		{
+			public EineStruktur(string Name)
+			{
+				this = default;
+				this.Name = Name;
+				Felder = new System.Collections.ArrayList();
+			}
+
 			public string Name;
 			public bool Soft;
 			public System.Collections.ArrayList Felder;

@@ -1,0 +1,132 @@
+using System;
+using System.Collections;
+using System.Diagnostics;
+using System.IO;
+using System.Windows.Forms;
+using BrameRia.MivaBex;
+using Data_Search_Technologies.SearchServer;
+
+namespace BrameRia.ZalreVel.SearchDlg
+{
+	/// <summary>
+	/// The host search window: a query box and Search button, the web and site search panels in
+	/// tabs, the hits in a list (a double-click opens one with the browser). The bottom panel (panTicker)
+	/// and the menu (mnuTools) are the places for the other parts.
+	/// </summary>
+	public class frmSearchDlgXP : Form
+	{
+		/// <summary>The browser the engines and the hit list open pages with.</summary>
+		public string BrowserExe = "iexplore.exe";
+		private ResManagement _myRM;
+		public WebSearch TheWebSearchPanel;
+		public TextBox txtQuery = new TextBox();
+		public Button btnSearch = new Button();
+		public TabControl tabSearch = new TabControl();
+		public TabPage tpWebSearch = new TabPage();
+		public SiteSearch TheSiteSearchPanel;
+		public TabPage tpSiteSearch = new TabPage();
+		public ListView lvResults = new ListView();
+		public Label lblStatus = new Label();
+		public Panel panTicker = new Panel();
+		public MenuStrip menuMain = new MenuStrip();
+		public ToolStripMenuItem mnuTools = new ToolStripMenuItem();
+
+		public frmSearchDlgXP(string sLanguage, ResManagement RM)
+		{
+			_myRM = RM;
+			Text = RM.GetString("frmSearchDlgXP.Text");
+			ClientSize = new System.Drawing.Size(760, 520);
+
+			Panel panQuery = new Panel();
+			panQuery.Dock = DockStyle.Top;
+			panQuery.Height = 32;
+			txtQuery.SetBounds(8, 6, 400, 20);
+			btnSearch.SetBounds(416, 4, 90, 24);
+			btnSearch.Text = RM.GetString("frmSearchDlgXP.btnSearch");
+			btnSearch.Click += new EventHandler(btnSearch_Click);
+			panQuery.Controls.AddRange(new Control[] { txtQuery, btnSearch });
+			AcceptButton = btnSearch;
+
+			TheWebSearchPanel = new WebSearch(sLanguage, RM, Path.Combine(Application.StartupPath, "WebSearch.xml"), null);
+			tpWebSearch.Text = RM.GetString("frmSearchDlgXP.tpWebSearch");
+			AddPanel(tpWebSearch, TheWebSearchPanel);
+			// The site lists (SiteList\, its MyList\ and RemList\) live in the user settings folder.
+			SiteSearch.SettingsFolder = GlbSettings.glb_UserSettings;
+			TheSiteSearchPanel = new SiteSearch(RM, Path.Combine(Application.StartupPath, "WebSearch.xml"), null, new BrameRia.ZalreVel.ProxyInfo());
+			tpSiteSearch.Text = RM.GetString("frmSearchDlgXP.tpSiteSearch");
+			AddPanel(tpSiteSearch, TheSiteSearchPanel);
+			tabSearch.Dock = DockStyle.Left;
+			tabSearch.Width = 330;
+
+			lvResults.Dock = DockStyle.Fill;
+			lvResults.View = View.Details;
+			lvResults.FullRowSelect = true;
+			lvResults.Columns.Add(RM.GetString("frmSearchDlgXP.colDatabase"), 90);
+			lvResults.Columns.Add(RM.GetString("frmSearchDlgXP.colTeaser"), 200);
+			lvResults.Columns.Add(RM.GetString("frmSearchDlgXP.colLink"), 130);
+			lvResults.DoubleClick += new EventHandler(lvResults_DoubleClick);
+
+			lblStatus.Dock = DockStyle.Bottom;
+			lblStatus.Height = 20;
+			panTicker.Dock = DockStyle.Bottom;
+			panTicker.Height = 0;
+			mnuTools.Text = RM.GetString("frmSearchDlgXP.mnuTools");
+			menuMain.Items.Add(mnuTools);
+
+			Controls.AddRange(new Control[] { lvResults, tabSearch, lblStatus, panTicker, panQuery, menuMain });
+			MainMenuStrip = menuMain;
+		}
+
+		/// <summary>Shows a panel (a Form) inside a tab.</summary>
+		private void AddPanel(TabPage tp, Form panel)
+		{
+			panel.TopLevel = false;
+			panel.FormBorderStyle = FormBorderStyle.None;
+			panel.Dock = DockStyle.Fill;
+			tp.Controls.Add(panel);
+			tabSearch.TabPages.Add(tp);
+			panel.Show();
+		}
+
+		private void btnSearch_Click(object sender, EventArgs e)
+		{
+			ArrayList arrStrukturen, WasDrin, TheStrukt, OrgHandlelist;
+			SortedList DieHandles;
+			Cursor = Cursors.WaitCursor;
+			lvResults.Items.Clear();
+			if (tabSearch.SelectedTab == tpSiteSearch)
+			{
+				new TheSiteSearch(TheSiteSearchPanel, out arrStrukturen, out WasDrin, out TheStrukt, out OrgHandlelist, out DieHandles, new PrioList.Priorities())
+					.StartTheSiteSearch(txtQuery.Text, "and", int.Parse(TheSiteSearchPanel.txtWebResults.Text), BrowserExe, new ArrayList(TheSiteSearchPanel.lbSitelist.CheckedItems), "");
+			}
+			else
+			{
+				new TheWebSearch(TheWebSearchPanel, out arrStrukturen, out WasDrin, out TheStrukt, out OrgHandlelist, out DieHandles, new PrioList.Priorities())
+					.StartTheWebSearch(txtQuery.Text, "and", int.Parse(TheWebSearchPanel.txtWebResults.Text), BrowserExe);
+			}
+			foreach (PublicDef.EinHandle1 hit in DieHandles.Values)
+			{
+				ListViewItem item = new ListViewItem(new string[] { hit.Database, hit.Teaser.Trim().Replace("\n", " - "), hit.FileUNC });
+				item.Tag = hit.FileUNC;
+				lvResults.Items.Add(item);
+			}
+			lblStatus.Text = DieHandles.Count > 0 ? DieHandles.Count + " " + _myRM.GetString("frmSearchDlgXP.Hits") : _myRM.GetString("frmSearchDlgXP.NoHits");
+			Cursor = Cursors.Default;
+		}
+
+		private void lvResults_DoubleClick(object sender, EventArgs e)
+		{
+			if (lvResults.SelectedItems.Count > 0)
+			{
+				// As in the engines: a browser that cannot be started leaves the window as it is.
+				try
+				{
+					Process.Start(BrowserExe, (string)lvResults.SelectedItems[0].Tag);
+				}
+				catch
+				{
+				}
+			}
+		}
+	}
+}
