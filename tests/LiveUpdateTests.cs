@@ -3,11 +3,13 @@ using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using BrameRia.MivaBex;
 using BrameRia.ZalreVel;
+using BrameRia.ZalreVel.SearchDlg;
 using Xunit;
 
 namespace BrameRia.Tests
@@ -29,7 +31,8 @@ namespace BrameRia.Tests
                 + "<LiveUpdate.yes>Yes</LiveUpdate.yes><LiveUpdate.no>No</LiveUpdate.no><LiveUpdate.poweredby>Powered by LiveUpdate</LiveUpdate.poweredby>"
                 + "<LiveUpdate.Info>More information:</LiveUpdate.Info><LiveUpdate.Link>http://update.example/</LiveUpdate.Link>"
                 + "<LiveUpdate.MoveOneDay>Remind me tomorrow</LiveUpdate.MoveOneDay><LiveUpdate.MoveLineStart>Remind me in </LiveUpdate.MoveLineStart>"
-                + "<LiveUpdate.MoveLineEnd> days</LiveUpdate.MoveLineEnd></LanguageFile>");
+                + "<LiveUpdate.MoveLineEnd> days</LiveUpdate.MoveLineEnd><frmSearchDlgXP.NoUpdates>Nothing to update.</frmSearchDlgXP.NoUpdates>"
+                + "<frmSearchDlgXP.UpdateRulesNotLoaded>Rules not loaded.</frmSearchDlgXP.UpdateRulesNotLoaded></LanguageFile>");
             Directory.CreateDirectory(Path.GetDirectoryName(Tips));
             SetOld(true);
             File.WriteAllText(Settings, "<ApplicationSettings><AutostartSettings /></ApplicationSettings>");
@@ -92,6 +95,25 @@ namespace BrameRia.Tests
             }
         }
 
+        // The program's menu entry, which says what it found; returns the message it showed.
+        static string MenuLiveUpdate()
+        {
+            string said = null;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (box == null)
+                    return;
+                said = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                box.Close();
+            };
+            timer.Start();
+            try { Assert.False(frmSearchDlgXP.RunLiveUpdate("EN", new ResManagement("EN", "LiveUpdate"), true)); }
+            finally { timer.Dispose(); }
+            return said;
+        }
+
         static void Click(Question q, DialogResult button)
         {
             q.Controls.OfType<Button>().First(b => b.DialogResult == button).PerformClick();
@@ -109,9 +131,7 @@ namespace BrameRia.Tests
 
             SetOld(false);
             Assert.Equal(0, NewLiveUpdate().CheckForUpdates());
-            run = new Run(NewLiveUpdate(), q => Click(q, DialogResult.Yes));
-            Assert.Equal(0, run.Result);
-            Assert.Null(run.Files);
+            Assert.Equal("Nothing to update.", MenuLiveUpdate());
         }
 
         [Fact]
@@ -153,7 +173,11 @@ namespace BrameRia.Tests
                 settings.Load(Settings);
                 Assert.Equal(DateTime.Now.AddDays(choice + 1).ToShortDateString(), settings.SelectSingleNode("/ApplicationSettings/AutostartSettings/NextLiveUpdate").InnerText);
                 Assert.Single(settings.SelectNodes("//NextLiveUpdate").Cast<XmlNode>());
+                // No check at start before that day; one again when it has come.
+                Assert.False(frmSearchDlgXP.LiveUpdateDue());
             }
+            File.WriteAllText(Settings, "<ApplicationSettings><AutostartSettings><NextLiveUpdate>" + DateTime.Today.ToShortDateString() + "</NextLiveUpdate></AutostartSettings></ApplicationSettings>");
+            Assert.True(frmSearchDlgXP.LiveUpdateDue());
             Assert.Equal("old", File.ReadAllText(Readme));
         }
 
@@ -168,6 +192,7 @@ namespace BrameRia.Tests
                 Run run = new Run(NewLiveUpdate(), q => Click(q, DialogResult.Yes));
                 Assert.Equal(-1, run.Result);
                 Assert.Null(run.Files);
+                Assert.Equal("Rules not loaded.", MenuLiveUpdate());
             }
             finally { WebRequest.DefaultWebProxy = proxy; }
         }

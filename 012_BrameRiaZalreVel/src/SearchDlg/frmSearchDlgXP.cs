@@ -3,6 +3,7 @@ using System.Collections;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
+using System.Xml;
 using BrameRia.MivaBex;
 using Data_Search_Technologies.SearchServer;
 
@@ -18,6 +19,7 @@ namespace BrameRia.ZalreVel.SearchDlg
 		/// <summary>The browser the engines and the hit list open pages with.</summary>
 		public string BrowserExe = "iexplore.exe";
 		private ResManagement _myRM;
+		private string _sLanguage;
 		public WebSearch TheWebSearchPanel;
 		public TextBox txtQuery = new TextBox();
 		public Button btnSearch = new Button();
@@ -33,6 +35,7 @@ namespace BrameRia.ZalreVel.SearchDlg
 
 		public frmSearchDlgXP(string sLanguage, ResManagement RM)
 		{
+			_sLanguage = sLanguage;
 			_myRM = RM;
 			Text = RM.GetString("frmSearchDlgXP.Text");
 			ClientSize = new System.Drawing.Size(760, 520);
@@ -71,6 +74,7 @@ namespace BrameRia.ZalreVel.SearchDlg
 			panTicker.Dock = DockStyle.Bottom;
 			panTicker.Height = 0;
 			mnuTools.Text = RM.GetString("frmSearchDlgXP.mnuTools");
+			mnuTools.DropDownItems.Add(RM.GetString("frmSearchDlgXP.mnuLiveUpdate"), null, new EventHandler(mnuLiveUpdate_Click));
 			menuMain.Items.Add(mnuTools);
 
 			Controls.AddRange(new Control[] { lvResults, tabSearch, lblStatus, panTicker, panQuery, menuMain });
@@ -86,6 +90,41 @@ namespace BrameRia.ZalreVel.SearchDlg
 			tp.Controls.Add(panel);
 			tabSearch.TabPages.Add(tp);
 			panel.Show();
+		}
+
+		/// <summary>
+		/// The live update is due when ZalreVel.xml holds no NextLiveUpdate date after today.
+		/// </summary>
+		public static bool LiveUpdateDue()
+		{
+			G10XmlDocument doc = new G10XmlDocument();
+			doc.Load(Path.Combine(Application.StartupPath, "ZalreVel.xml"));
+			XmlNode node = doc.SelectSingleNode("/ApplicationSettings/AutostartSettings/NextLiveUpdate");
+			return node == null || node.InnerText.Length == 0 || DateTime.Parse(node.InnerText) <= DateTime.Today;
+		}
+
+		/// <summary>
+		/// Checks for updates and installs them; returns true when SyriNor was started to install the
+		/// files the running program holds, and the program must exit.
+		/// </summary>
+		public static bool RunLiveUpdate(string sLanguage, ResManagement RM, bool bSayResult)
+		{
+			LiveUpdate lu = new LiveUpdate(sLanguage, RM, false, "");
+			int res = lu.CheckForUpdates();
+			if (res == 1)
+				res = lu.BigUpdate("");
+			else if (bSayResult)
+				MessageBox.Show(RM.GetString(res == 0 ? "frmSearchDlgXP.NoUpdates" : "frmSearchDlgXP.UpdateRulesNotLoaded"));
+			if (res != 2)
+				return false;
+			Process.Start(Path.Combine(Application.StartupPath, "SyriNor.exe"));
+			return true;
+		}
+
+		private void mnuLiveUpdate_Click(object sender, EventArgs e)
+		{
+			if (RunLiveUpdate(_sLanguage, _myRM, true))
+				Close();
 		}
 
 		private void btnSearch_Click(object sender, EventArgs e)
