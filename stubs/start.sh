@@ -13,3 +13,5 @@ pgrep -x cupsd >/dev/null || cupsd
 for i in $(seq 10); do lpstat -r >/dev/null 2>&1 && break; sleep 1; done
 lpstat -p Preview >/dev/null 2>&1 || lpadmin -p Preview -E -v file:///dev/null
 lpadmin -d Preview
+(echo > /dev/tcp/127.0.0.2/5555) 2>/dev/null || { nohup mono ShareServer/bin/Debug/ShareServer.exe 127.0.0.2 5555 > /tmp/brameria-shareserver.log 2>&1 &
+  for i in $(seq 50); do (echo > /dev/tcp/127.0.0.2/5555) 2>/dev/null && break; sleep 0.2; done; }

@@ -12,7 +12,7 @@ namespace XPPanel
 		/// Shared by all instances, so that the constructor can read the theme base colours for the
 		/// defaults.
 		/// </summary>
-		private static ThemeColorHelper ThemeColors = new ThemeColorHelper();
+		public static ThemeColorHelper ThemeColors = new ThemeColorHelper();
 		private Color c1;
 		private Color c2;
 		private bool hasXPStyle;

@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using RalriNia.Windows.Forms;
+using OOGroup.Windows.Forms;
 using System.Windows.Forms;
 
 namespace GalbeRia
@@ -20,7 +20,7 @@ namespace GalbeRia
 		private System.Windows.Forms.Panel panChatInputBottomLeft;
 		private System.Windows.Forms.CheckBox chkPictures;
 		private System.Windows.Forms.Button btnSendFile;
-		private RalriNia.Windows.Forms.ImageButton btnOpenSmile;
+		private OOGroup.Windows.Forms.ImageButton btnOpenSmile;
 		public System.Windows.Forms.Button btnSend;
 		private System.Windows.Forms.Panel panChatLineBottom;
 		private System.Windows.Forms.Panel panChatLineRight;
@@ -91,7 +91,7 @@ namespace GalbeRia
 			this.panChatInputBottomLeft = new System.Windows.Forms.Panel();
 			this.chkPictures = new System.Windows.Forms.CheckBox();
 			this.btnSendFile = new System.Windows.Forms.Button();
-			this.btnOpenSmile = new RalriNia.Windows.Forms.ImageButton();
+			this.btnOpenSmile = new OOGroup.Windows.Forms.ImageButton();
 			this.btnSend = new System.Windows.Forms.Button();
 			this.panChatLineBottom = new System.Windows.Forms.Panel();
 			this.panChatLineRight = new System.Windows.Forms.Panel();

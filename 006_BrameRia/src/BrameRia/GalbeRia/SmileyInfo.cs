@@ -27,6 +27,15 @@ namespace BrameRia.GalbeRia
 			// Required for Windows Form Designer support
 			//
 			InitializeComponent();
+			// the smiley images, as the image streams are not read under Mono
+			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(SmileyInfo));
+			for (int i = 0; i < 3; i++)
+				imgSmileyHappy.Images.Add((Image)resources.GetObject("imgSmileyHappy" + i));
+			for (int i = 0; i < 2; i++)
+			{
+				imgSmileySad.Images.Add((Image)resources.GetObject("imgSmileySad" + i));
+				imgSmileyRude.Images.Add((Image)resources.GetObject("imgSmileyRude" + i));
+			}
 
 			// The box is added after InitializeComponent, because the image lists must exist
 			// before images are inserted.

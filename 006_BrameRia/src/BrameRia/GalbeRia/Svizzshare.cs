@@ -335,6 +335,9 @@ namespace BrameRia.GalbeRia
 			}
 
 			InitializeComponent();
+			// the status images (0 online, 1 offline, 2 away, 3 busy), as the image stream is not read under Mono
+			for (int i = 0; i < 4; i++)
+				imgStatus.Images.Add((Image)new System.Resources.ResourceManager(typeof(SvizzShare)).GetObject("imgStatus" + i));
 
 			LocalizeForm();
 		}
