@@ -470,6 +470,26 @@ namespace BrameRia.Tests
         }
 
         [Fact]
+        public void TheProgramsMenuOpensTheShareCenterWithItsPorts_AndTheServerSavedAtSignOutIsReadBack()
+        {
+            // The program's settings file, beside the running program.
+            string bin = Path.GetDirectoryName(new Uri(typeof(BrameRia.ZalreVel.SearchDlg.frmSearchDlgXP).Assembly.CodeBase).LocalPath);
+            File.Copy(Path.Combine(bin, "ZalreVel.xml"), Path.Combine(Application.StartupPath, "ZalreVel.xml"), true);
+            string me = NewName("me");
+            Register(me);
+            SignIn(me).btnLogout_Click(null, null);
+
+            using (BrameRia.ZalreVel.SearchDlg.frmSearchDlgXP window = DesktopSearchTests.Window())
+            {
+                window.mnuTools.DropDownItems[1].PerformClick();
+                SvizzShare share = Application.OpenForms.OfType<SvizzShare>().Single();
+                cleanup.Add(share);
+                Assert.Equal(new[] { "80", "21", ServerAddress }, new[] { share.WWWPort, share.FTPPort, share.serverAddress });
+            }
+            File.Delete(Path.Combine(Application.StartupPath, "ZalreVel.xml"));
+        }
+
+        [Fact]
         public void ChangeServer_TakesTheNewAddress_AndTheSmileyLegendOpensFromTheChat()
         {
             SvizzShare share = new SvizzShare("EN", "80", "21", "session", (o, e) => { });

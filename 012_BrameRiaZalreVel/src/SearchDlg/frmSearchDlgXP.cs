@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml;
+using BrameRia.GalbeRia;
 using BrameRia.MivaBex;
 using Data_Search_Technologies.SearchServer;
 
@@ -75,6 +76,7 @@ namespace BrameRia.ZalreVel.SearchDlg
 			panTicker.Height = 0;
 			mnuTools.Text = RM.GetString("frmSearchDlgXP.mnuTools");
 			mnuTools.DropDownItems.Add(RM.GetString("frmSearchDlgXP.mnuLiveUpdate"), null, new EventHandler(mnuLiveUpdate_Click));
+			mnuTools.DropDownItems.Add(RM.GetString("frmSearchDlgXP.mnuShareCenter"), null, new EventHandler(mnuShareCenter_Click));
 			menuMain.Items.Add(mnuTools);
 
 			Controls.AddRange(new Control[] { lvResults, tabSearch, lblStatus, panTicker, panQuery, menuMain });
@@ -125,6 +127,17 @@ namespace BrameRia.ZalreVel.SearchDlg
 		{
 			if (RunLiveUpdate(_sLanguage, _myRM, true))
 				Close();
+		}
+
+		/// <summary>
+		/// Opens the share center with the ports of the program's settings. This window opens no search
+		/// of a contact's index, so it has nothing to close when a contact's search right ends.
+		/// </summary>
+		private void mnuShareCenter_Click(object sender, EventArgs e)
+		{
+			G10XmlDocument doc = new G10XmlDocument();
+			doc.Load(Path.Combine(Application.StartupPath, "ZalreVel.xml"));
+			new SvizzShare(_sLanguage, doc.GetElementsByTagName("SystemWWWDefaultPort")[0].InnerText, doc.GetElementsByTagName("SystemFTPDefaultPort")[0].InnerText, "", delegate { }).Show();
 		}
 
 		private void btnSearch_Click(object sender, EventArgs e)

@@ -312,7 +312,7 @@ namespace BrameRia.GalbeRia
 
             }
 
-			string filename = System.Windows.Forms.Application.StartupPath + "\\Elvavio.xml";
+			string filename = System.Windows.Forms.Application.StartupPath + "\\ZalreVel.xml";
 			try
 			{
 				if (File.Exists(filename))
