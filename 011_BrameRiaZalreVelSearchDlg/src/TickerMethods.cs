@@ -45,6 +45,19 @@ namespace BrameRia.ZalreVel.SearchDlg
 
         public bool useAlertSearch;
 
+        /// <summary>
+        /// The host window hands over the panel the embedded bar goes into, its language, the
+        /// browser that opens links and its proxy settings.
+        /// </summary>
+        public TickerMethods(Panel _panMain, string language, string _browser, ProxyInfo _proxyInfo)
+        {
+            panMain = _panMain;
+            _language = language;
+            browser = _browser;
+            proxyInfo = _proxyInfo;
+            feedNames = new Hashtable();
+        }
+
         public void addTicker()
         {
             // Builds both bars, the embedded one and the desktop one, only when the definition

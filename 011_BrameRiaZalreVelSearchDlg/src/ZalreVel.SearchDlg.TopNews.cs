@@ -383,6 +383,7 @@ namespace BrameRia.ZalreVel.SearchDlg
 			this.lbTitle.Size = new System.Drawing.Size(256, 24);
 			this.lbTitle.TabIndex = 2;
 			this.lbTitle.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			this.lbTitle.Click += delegate { OnTitleClicked(new System.EventArgs()); };
 			// 
 			// TopNews
 			// 

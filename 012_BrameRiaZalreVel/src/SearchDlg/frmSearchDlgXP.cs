@@ -12,8 +12,8 @@ namespace BrameRia.ZalreVel.SearchDlg
 {
 	/// <summary>
 	/// The host search window: a query box and Search button, the web and site search panels in
-	/// tabs, the hits in a list (a double-click opens one with the browser). The bottom panel (panTicker)
-	/// and the menu (mnuTools) are the places for the other parts.
+	/// tabs, the hits in a list (a double-click opens one with the browser). The news ticker runs in the bottom panel,
+	/// the Tools menu holds live update, scheduler and share center.
 	/// </summary>
 	public class frmSearchDlgXP : Form
 	{
@@ -33,6 +33,7 @@ namespace BrameRia.ZalreVel.SearchDlg
 		public Panel panTicker = new Panel();
 		public MenuStrip menuMain = new MenuStrip();
 		public ToolStripMenuItem mnuTools = new ToolStripMenuItem();
+		public TickerMethods TheTicker;
 
 		public frmSearchDlgXP(string sLanguage, ResManagement RM)
 		{
@@ -73,7 +74,10 @@ namespace BrameRia.ZalreVel.SearchDlg
 			lblStatus.Dock = DockStyle.Bottom;
 			lblStatus.Height = 20;
 			panTicker.Dock = DockStyle.Bottom;
-			panTicker.Height = 0;
+			panTicker.Height = 22;
+			TheTicker = new TickerMethods(panTicker, sLanguage.ToLower(), BrowserExe, new ProxyInfo());
+			TheTicker.addTicker();
+			FormClosing += delegate { TheTicker.saveSettings(); };
 			mnuTools.Text = RM.GetString("frmSearchDlgXP.mnuTools");
 			mnuTools.DropDownItems.Add(RM.GetString("frmSearchDlgXP.mnuLiveUpdate"), null, new EventHandler(mnuLiveUpdate_Click));
 			mnuTools.DropDownItems.Add(RM.GetString("frmSearchDlgXP.mnuShareCenter"), null, new EventHandler(mnuShareCenter_Click));
