@@ -1106,8 +1106,6 @@ namespace BrameRia.TaskList
             {
                 Form frmRem = new frmReminder(Task, Now, this._myRM, _eRunAsPartOf);
                 frmRem.ShowDialog();
-                // Tag is read without a null check, so the dialog must always set Tag before
-                // closing or this line throws.
                 if (frmRem.Tag.GetType().Name.ToLower() == "string" && Convert.ToString(frmRem.Tag) == "OK")
                 {
                     CTask t = Task;

@@ -63,6 +63,8 @@ namespace BrameRia.TaskList
 			InitializeComponent();
 
 			_Task		  = Task;
+			// Closing with the window's X button ignores the task, as Cancel does.
+			this.Tag	  = "CANCEL";
 			_iTicksCount  = _iTicksMax;
 			_dtNow		  = Now;
 			// Kept unchanged so Reset and the midnight rollback can return to the original due

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.Xml;
 using BrameRia.GalbeRia;
 using BrameRia.MivaBex;
+using BrameRia.TaskList;
 using Data_Search_Technologies.SearchServer;
 
 namespace BrameRia.ZalreVel.SearchDlg
@@ -34,6 +35,7 @@ namespace BrameRia.ZalreVel.SearchDlg
 		public MenuStrip menuMain = new MenuStrip();
 		public ToolStripMenuItem mnuTools = new ToolStripMenuItem();
 		public TickerMethods TheTicker;
+		public CTaskList TheTaskList;
 
 		public frmSearchDlgXP(string sLanguage, ResManagement RM)
 		{
@@ -81,6 +83,10 @@ namespace BrameRia.ZalreVel.SearchDlg
 			mnuTools.Text = RM.GetString("frmSearchDlgXP.mnuTools");
 			mnuTools.DropDownItems.Add(RM.GetString("frmSearchDlgXP.mnuLiveUpdate"), null, new EventHandler(mnuLiveUpdate_Click));
 			mnuTools.DropDownItems.Add(RM.GetString("frmSearchDlgXP.mnuShareCenter"), null, new EventHandler(mnuShareCenter_Click));
+			mnuTools.DropDownItems.Add(RM.GetString("frmSearchDlgXP.mnuScheduler"), null, delegate { TheTaskList.ShowDialog(Icon); });
+			TheTaskList = new CTaskList(sLanguage.ToLower(), CTaskList.CLASS_USER.APPLICATION, 1, CTaskList.RUN_AS_PART_OF.ELVAVIO, GlbSettings.glb_UserSettings, false);
+			TheTaskList.TimerAlarmMsg += new CTaskList.TimerAlarmMsgEventHandler(TheTaskList_TimerAlarmMsg);
+			TheTaskList.startTimer();
 			menuMain.Items.Add(mnuTools);
 
 			Controls.AddRange(new Control[] { lvResults, tabSearch, lblStatus, panTicker, panQuery, menuMain });
@@ -142,6 +148,14 @@ namespace BrameRia.ZalreVel.SearchDlg
 			G10XmlDocument doc = new G10XmlDocument();
 			doc.Load(Path.Combine(Application.StartupPath, "ZalreVel.xml"));
 			new SvizzShare(_sLanguage, doc.GetElementsByTagName("SystemWWWDefaultPort")[0].InnerText, doc.GetElementsByTagName("SystemFTPDefaultPort")[0].InnerText, "", delegate { }).Show();
+		}
+
+		/// <summary>
+		/// A task of the scheduler is due: the window says which one and whether it starts or stops.
+		/// </summary>
+		private void TheTaskList_TimerAlarmMsg(object sender, CTaskList.MsgTimerAlarmEventArgs args)
+		{
+			lblStatus.Text = _myRM.GetString("frmSearchDlgXP.TaskFired") + " " + args.Task.Assignment + " (" + args.Task.TaskType + ")";
 		}
 
 		private void btnSearch_Click(object sender, EventArgs e)
