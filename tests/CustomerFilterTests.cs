@@ -16,21 +16,22 @@ using Xunit;
 namespace BrameRia.Tests
 {
     // The customer filter plug-in driven as its host (the search client) joins it; see examples/CustomerFilterHost.
-    public class CustomerFilterTests
+    public class CustomerFilterTests : IDisposable
     {
-        static readonly string Root = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(new Uri(typeof(Filter).Assembly.CodeBase).LocalPath), "..", "..", ".."));
-        static readonly string Report = Path.Combine(Root, "examples", "CustomerFilterHost", "Data", "Report.tif");
+        static readonly string Report = Path.Combine(ProgramFolder.Root, "examples", "CustomerFilterHost", "Data", "Report.tif");
         const string Link = "http://www.brameria.example/reports/q3.html";
         const string DocumentXml = "<root><DOKUMENT><Document_Details/><Title>Quarterly report 2005</Title><Author>Anna Berger</Author>"
             + "<Link>" + Link + "</Link><ImageCount>3</ImageCount><_g10_props><FileName>report.tif</FileName></_g10_props></DOKUMENT></root>";
 
-        static CustomerFilterTests()
+        readonly ProgramFolder Folder = new ProgramFolder();
+
+        // The views start the converter from Converter/ImarisConvert beside the host program, which here is the test host.
+        public CustomerFilterTests()
         {
-            // The views start the converter from Converter/ImarisConvert beside the host program, which here is the test host.
-            string dir = Path.Combine(Application.StartupPath, "Converter", "ImarisConvert");
-            Directory.CreateDirectory(dir);
-            File.Copy(Path.Combine(Root, "stubs", "ImarisConvert", "bin", "Debug", "ImarisConvert.exe"), Path.Combine(dir, "ImarisConvert.exe"), true);
+            File.Copy(Path.Combine(ProgramFolder.Root, "stubs", "ImarisConvert", "bin", "Debug", "ImarisConvert.exe"), Folder.Keep("Converter/ImarisConvert/ImarisConvert.exe"), true);
         }
+
+        public void Dispose() => Folder.Dispose();
 
         static object Get(object o, string name) => o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 

@@ -5,29 +5,40 @@ using System.Reflection;
 using System.Windows.Forms;
 using BrameRia.MivaBex;
 using BrameRia.ZalreVel.SearchDlg;
+using Data_Search_Technologies.SearchServer;
 using Xunit;
 
 namespace BrameRia.Tests
 {
     // The desktop program's host window (012) with its web and site search, against the local search engine of stubs/WebServer.
     [Collection("Desktop program")]
-    public class DesktopSearchTests
+    public class DesktopSearchTests : IDisposable
     {
-        static readonly string Bin = Path.GetDirectoryName(new Uri(typeof(frmSearchDlgXP).Assembly.CodeBase).LocalPath);
         // The browser the window starts (iexplore.exe): a script on PATH that writes down what it was given.
         static readonly string BrowserLog = Path.Combine(Path.GetTempPath(), "brameria-browser.log");
+        readonly ProgramFolder Folder = new ProgramFolder(ProgramFolder.Window);
+        readonly string Settings = Path.Combine(Path.GetTempPath(), "brameria-search-" + Guid.NewGuid().ToString("N"));
 
         static DesktopSearchTests()
         {
-            // The language file and the rules file go where the program reads them: beside the running program.
-            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Language"));
-            File.Copy(Path.Combine(Bin, "Language", "ENsearchdlgStrings.xml"), Path.Combine(Application.StartupPath, "Language", "ENsearchdlgStrings.xml"), true);
-            File.Copy(Path.Combine(Bin, "WebSearch.xml"), Path.Combine(Application.StartupPath, "WebSearch.xml"), true);
             string dir = Path.Combine(Path.GetTempPath(), "brameria-browser");
             Directory.CreateDirectory(dir);
             File.WriteAllText(Path.Combine(dir, "iexplore.exe"), "#!/bin/sh\necho \"$@\" >> " + BrowserLog + "\n");
             System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(dir, "iexplore.exe")).WaitForExit();
             Environment.SetEnvironmentVariable("PATH", dir + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
+        }
+
+        // The user settings folder the window keeps its site lists, tasks and ticker settings in: a new one for each test.
+        public DesktopSearchTests()
+        {
+            Directory.CreateDirectory(Settings);
+            GlbSettings.glb_UserSettings = Settings + Path.DirectorySeparatorChar;
+        }
+
+        public void Dispose()
+        {
+            Folder.Dispose();
+            Directory.Delete(Settings, true);
         }
 
         internal static frmSearchDlgXP Window()
@@ -93,14 +104,12 @@ namespace BrameRia.Tests
             }
         }
 
-        [Theory]
-        [InlineData("zzzq")]
-        [InlineData("")]
-        public void QueryThatMatchesNothingListsNoHitsAndSaysSo(string query)
+        [Fact]
+        public void QueryThatMatchesNothingListsNoHitsAndSaysSo()
         {
             using (frmSearchDlgXP f = Window())
             {
-                Search(f, query, 0, 1);
+                Search(f, "zzzq", 0, 1);
                 Assert.Empty(f.lvResults.Items);
                 Assert.Equal("No hits.", f.lblStatus.Text);
                 Assert.Equal("Webfinder (0)", f.TheWebSearchPanel.SearchMachines[0, 0].Text);

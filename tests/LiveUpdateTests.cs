@@ -15,39 +15,40 @@ using Xunit;
 namespace BrameRia.Tests
 {
     // LiveUpdate checks and installs the files of Application.StartupPath (here the test host's folder): each test
-    // puts two old program files there (Readme.txt, Help/Tips.txt) and removes what it left afterwards. The rules
+    // puts two old program files there (Readme.txt, Help/Tips.txt) and puts back what was there afterwards. The rules
     // and the files (one plain, one zip) come from the web stand-in at update.example and mirror.example.
     public class LiveUpdateTests : IDisposable
     {
         static readonly string Dir = Application.StartupPath;
-        static readonly string Readme = Path.Combine(Dir, "Readme.txt"), Tips = Path.Combine(Dir, "Help", "Tips.txt"), Settings = Path.Combine(Dir, "ZalreVel.xml");
+        readonly ProgramFolder Folder = new ProgramFolder();
+        readonly string Readme, Tips, Settings;
 
         public LiveUpdateTests()
         {
-            Directory.CreateDirectory(Path.Combine(Dir, "Language"));
+            Readme = Folder.Keep("Readme.txt");
+            Tips = Folder.Keep("Help/Tips.txt");
+            Settings = Folder.Keep("ZalreVel.xml");
             // The program hands LiveUpdate its own module's strings; the test uses a module of its own.
-            File.WriteAllText(Path.Combine(Dir, "Language", "ENliveupdateStrings.xml"), "<LanguageFile><LiveUpdate.Head>LiveUpdate</LiveUpdate.Head>"
+            File.WriteAllText(Folder.Keep("Language/ENliveupdateStrings.xml"), "<LanguageFile><LiveUpdate.Head>LiveUpdate</LiveUpdate.Head>"
                 + "<LiveUpdate.Text>Updates are available. Install them now?</LiveUpdate.Text><LiveUpdate.ContentHead>Files to update:</LiveUpdate.ContentHead>"
                 + "<LiveUpdate.yes>Yes</LiveUpdate.yes><LiveUpdate.no>No</LiveUpdate.no><LiveUpdate.poweredby>Powered by LiveUpdate</LiveUpdate.poweredby>"
                 + "<LiveUpdate.Info>More information:</LiveUpdate.Info><LiveUpdate.Link>http://update.example/</LiveUpdate.Link>"
                 + "<LiveUpdate.MoveOneDay>Remind me tomorrow</LiveUpdate.MoveOneDay><LiveUpdate.MoveLineStart>Remind me in </LiveUpdate.MoveLineStart>"
                 + "<LiveUpdate.MoveLineEnd> days</LiveUpdate.MoveLineEnd><frmSearchDlgXP.NoUpdates>Nothing to update.</frmSearchDlgXP.NoUpdates>"
                 + "<frmSearchDlgXP.UpdateRulesNotLoaded>Rules not loaded.</frmSearchDlgXP.UpdateRulesNotLoaded></LanguageFile>");
-            Directory.CreateDirectory(Path.GetDirectoryName(Tips));
             SetOld(true);
             File.WriteAllText(Settings, "<ApplicationSettings><AutostartSettings /></ApplicationSettings>");
         }
 
         public void Dispose()
         {
-            File.Delete(Readme);
-            File.Delete(Settings);
-            File.Delete(Path.Combine(Dir, "Language", "ENliveupdateStrings.xml"));
-            Directory.Delete(Path.Combine(Dir, "Help"), true);
-            Directory.Delete(Path.Combine(Dir, "Update"), true);
+            Folder.Dispose();
+            // The update folder the downloads went to.
+            if (Directory.Exists(Path.Combine(Dir, "Update")))
+                Directory.Delete(Path.Combine(Dir, "Update"), true);
         }
 
-        static void SetOld(bool old)
+        void SetOld(bool old)
         {
             foreach (string f in new[] { Readme, Tips })
             {

@@ -1,5 +1,4 @@
 using System.IO;
-using System.Windows.Forms;
 using BrameRia.MivaBex;
 using Xunit;
 
@@ -10,15 +9,16 @@ namespace BrameRia.Tests
         [Fact]
         public void ResManagementReadsTheModuleFileAndFallsBackToEnglish()
         {
-            string dir = Path.Combine(Application.StartupPath, "Language");
-            Directory.CreateDirectory(dir);
-            File.WriteAllText(Path.Combine(dir, "ENtestmodStrings.xml"), "<LanguageFile><Hello>Hello</Hello><Bye>Bye</Bye></LanguageFile>");
-            File.WriteAllText(Path.Combine(dir, "FRtestmodStrings.xml"), "<LanguageFile><Hello>Bonjour</Hello></LanguageFile>");
+            using (ProgramFolder folder = new ProgramFolder())
+            {
+                File.WriteAllText(folder.Keep("Language/ENtestmodStrings.xml"), "<LanguageFile><Hello>Hello</Hello><Bye>Bye</Bye></LanguageFile>");
+                File.WriteAllText(folder.Keep("Language/FRtestmodStrings.xml"), "<LanguageFile><Hello>Bonjour</Hello></LanguageFile>");
 
-            ResManagement fr = new ResManagement("fr", "TestMod");
-            Assert.Equal("Bonjour", fr.GetString("Hello"));
-            Assert.Equal("Bye", fr.GetString("Bye"));
-            Assert.Equal("Hello", new ResManagement("xx", "TestMod").GetString("Hello"));
+                ResManagement fr = new ResManagement("fr", "TestMod");
+                Assert.Equal("Bonjour", fr.GetString("Hello"));
+                Assert.Equal("Bye", fr.GetString("Bye"));
+                Assert.Equal("Hello", new ResManagement("xx", "TestMod").GetString("Hello"));
+            }
         }
 
         [Fact]

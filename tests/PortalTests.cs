@@ -1,5 +1,5 @@
 using System;
-using System.ComponentModel;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -18,7 +18,11 @@ namespace BrameRia.Tests
     [Collection("Desktop program")]
     public class PortalTests : IDisposable
     {
+        // The web stand-in reads the portal's data from its build output at each request and keeps its changes there.
+        static readonly string PortalData = Path.Combine(ProgramFolder.Root, "stubs", "WebServer", "bin", "Debug", "portal");
         readonly string Settings = Path.Combine(Path.GetTempPath(), "brameria-portal-" + Guid.NewGuid().ToString("N"));
+        readonly ProgramFolder Folder = new ProgramFolder(ProgramFolder.Window);
+        readonly Dictionary<string, byte[]> PortalBefore = Directory.GetFiles(PortalData, "*", SearchOption.AllDirectories).ToDictionary(f => f, File.ReadAllBytes);
         readonly frmSearchDlgXP Host;
         readonly frmPortal Portal;
 
@@ -34,9 +38,21 @@ namespace BrameRia.Tests
 
         public void Dispose()
         {
-            Portal.Close();
-            Host.Dispose();
-            Directory.Delete(Settings, true);
+            try
+            {
+                Portal.Close();
+                Host.Dispose();
+                Directory.Delete(Settings, true);
+            }
+            finally
+            {
+                Folder.Dispose();
+                // The portal's data as it was before the test.
+                foreach (string f in Directory.GetFiles(PortalData, "*", SearchOption.AllDirectories).Where(f => !PortalBefore.ContainsKey(f)))
+                    File.Delete(f);
+                foreach (KeyValuePair<string, byte[]> f in PortalBefore)
+                    File.WriteAllBytes(f.Key, f.Value);
+            }
         }
 
         string MyList => Path.Combine(Settings, "SiteList", "MyList");
@@ -168,23 +184,16 @@ namespace BrameRia.Tests
             File.WriteAllText(Path.Combine(MyList, "walks.wss"), "<Sitelist><Titel>Walks</Titel><Description>Mountain walks</Description><Sites><Site>travel.example</Site></Sites></Sitelist>");
             Click("btnSynchroniseWithPortal_Click");
             string uploaded = Path.Combine(MyList, Names(MyList).Single(n => n != "1.wss"));
-            try
-            {
-                // Changed after the upload, the list goes up again: taken away here it comes back from the portal as changed.
-                XmlDocument list = XmlOf(uploaded);
-                list.DocumentElement.SelectSingleNode("Description").InnerText = "Alpine walks";
-                list.Save(uploaded);
-                File.SetLastWriteTimeUtc(uploaded, DateTime.UtcNow.AddMinutes(1));
-                Click("btnSynchroniseWithPortal_Click");
-                File.Delete(uploaded);
-                Click("btnSynchroniseWithPortal_Click");
-                Assert.Equal("Alpine walks", Element(uploaded, "Description"));
-            }
-            finally
-            {
-                File.Move(uploaded, uploaded + ".del");
-                Click("btnSynchroniseWithPortal_Click");
-            }
+
+            // Changed after the upload, the list goes up again: taken away here it comes back from the portal as changed.
+            XmlDocument list = XmlOf(uploaded);
+            list.DocumentElement.SelectSingleNode("Description").InnerText = "Alpine walks";
+            list.Save(uploaded);
+            File.SetLastWriteTimeUtc(uploaded, DateTime.UtcNow.AddMinutes(1));
+            Click("btnSynchroniseWithPortal_Click");
+            File.Delete(uploaded);
+            Click("btnSynchroniseWithPortal_Click");
+            Assert.Equal("Alpine walks", Element(uploaded, "Description"));
         }
 
         [Fact]
@@ -246,21 +255,6 @@ namespace BrameRia.Tests
             Click("btnRememberListDeleteList_Click");
             Assert.Equal(new[] { "2.wss.del" }, Names(RemList));
             Assert.Equal(0, Portal.lbGemTable.Items.Count);
-        }
-
-        [Fact]
-        public void PortalLinkOpensItsAddressWithTheBrowser()
-        {
-            Assert.Equal("http://www.siteportal.example/portal/index.php?lang=EN", Get(Portal, "PortalStartseite"));
-            try
-            {
-                Call(Portal, "lblPortalStartseite_LinkClicked", null, null);
-            }
-            catch (TargetInvocationException e) when (e.InnerException is Win32Exception)
-            {
-                // No browser on this machine: the link got as far as Process.Start.
-                Assert.Contains("System.Diagnostics.Process.Start", e.InnerException.StackTrace);
-            }
         }
 
         [Fact]

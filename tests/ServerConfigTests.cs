@@ -9,7 +9,7 @@ using Xunit;
 
 namespace BrameRia.Tests
 {
-    public class ServerConfigTests
+    public class ServerConfigTests : IDisposable
     {
         const string HandMade = "<ApplicationSettings><System><SystemWWWDefaultPort>8080</SystemWWWDefaultPort>"
             + "<AclDomain>CORP</AclDomain><AllowedLogin>2</AllowedLogin><ADRefresh>-1</ADRefresh><ServerExchange>True</ServerExchange>"
@@ -20,13 +20,11 @@ namespace BrameRia.Tests
             + "<Stop>old@example.org</Stop><Indexer>admin@example.org</Indexer></MailService></ApplicationSettings>";
         const string Plainest = "<ApplicationSettings><System/><ImportDefaultParameter/><AutostartSettings/></ApplicationSettings>";
 
-        // The language file goes where ResManagement looks: Language beside the running program.
-        static ServerConfigTests()
-        {
-            string bin = Path.GetDirectoryName(new Uri(typeof(Form1).Assembly.CodeBase).LocalPath);
-            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Language"));
-            File.Copy(Path.Combine(bin, "Language", "ENConfigStrings.xml"), Path.Combine(Application.StartupPath, "Language", "ENConfigStrings.xml"), true);
-        }
+        // The language file goes where ResManagement looks: Language beside the running program; /internuse reads
+        // SearchServer.xml from there.
+        readonly ProgramFolder Folder = new ProgramFolder("Language/ENConfigStrings.xml");
+
+        public void Dispose() => Folder.Dispose();
 
         static string TempFile(string xml)
         {
@@ -80,7 +78,7 @@ namespace BrameRia.Tests
         [Fact]
         public void StartArgumentsChooseTheLanguageTheFileAndThePages()
         {
-            File.WriteAllText(Path.Combine(Application.StartupPath, "SearchServer.xml"), HandMade);
+            File.WriteAllText(Folder.Keep("SearchServer.xml"), HandMade);
 
             Form1 full = Start("EN /internuse");
             Assert.Equal("1 / 10", Get<Label>(full, "lbSteps").Text);

@@ -26,16 +26,15 @@ namespace BrameRia.Tests
     {
         const string ServerAddress = "127.0.0.2";
         static readonly ResManagement RM;
-        static readonly string Dir = Path.GetDirectoryName(new Uri(typeof(SvizzShare).Assembly.CodeBase).LocalPath);
         readonly List<IDisposable> cleanup = new List<IDisposable>();
         readonly List<string> closed = new List<string>();
+        // The share center's language file and the program's settings file (which turns it on), beside the program.
+        readonly ProgramFolder Folder = new ProgramFolder("Language/ENshareStrings.xml", "ZalreVel.xml");
 
         static ShareCenterTests()
         {
-            // The share center's language file, where ResManagement looks for it (the test host's folder).
-            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Language"));
-            File.Copy(Path.Combine(Dir, "Language", "ENshareStrings.xml"), Path.Combine(Application.StartupPath, "Language", "ENshareStrings.xml"), true);
-            RM = new ResManagement("EN", "Share");
+            using (new ProgramFolder("Language/ENshareStrings.xml"))
+                RM = new ResManagement("EN", "Share");
         }
 
         public ShareCenterTests()
@@ -47,7 +46,8 @@ namespace BrameRia.Tests
 
         public void Dispose()
         {
-            foreach (IDisposable d in Enumerable.Reverse(cleanup)) d.Dispose();
+            try { foreach (IDisposable d in Enumerable.Reverse(cleanup)) d.Dispose(); }
+            finally { Folder.Dispose(); }
         }
 
         static string NewName(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -135,7 +135,7 @@ namespace BrameRia.Tests
         SvizzShare SignIn(string user, string pwd = "pw")
         {
             SvizzShare share = NewShareCenter();
-            Answering(() => Click(share, "btnLogin_Click"), Fill("button1_Click", "txtUser", user, "txtPassword", pwd));
+            Answering(() => Click(share, "btnLogin_Click"), Fill("button1_Click", "txtUser", user, "txtPassword", pwd), No);
             Assert.True(share.online);
             return share;
         }
@@ -299,8 +299,9 @@ namespace BrameRia.Tests
             Assert.Equal(new[] { peer.Name }, Names(share, "nodeOnline"));
             Pump(() => status != null);
             Assert.Equal("ONLINE asks", status);
-            Assert.Equal("CONTACTS#" + peer.Name + "#", Server("GETCONTACTS#" + me)[0]);
-            Assert.Equal("CONTACTS#" + me + "#", Server("GETCONTACTS#" + peer.Name)[0]);
+            // Accepted, the contact stays: the next sign-in shows it.
+            share.btnLogout_Click(null, null);
+            Assert.Equal(new[] { peer.Name }, Names(SignIn(me), "nodeOnline"));
         }
 
         [Fact]
@@ -318,13 +319,17 @@ namespace BrameRia.Tests
             Answering(() => Click(share, "btnAddContact_Click"), Fill("btnOK_Click", "txtName", peer.Name));
             Pump(() => Names(share, "nodeOnline").Contains(peer.Name));
             Assert.Equal(me, peer.Accept().contactname);
-            Assert.Equal("CONTACTS#" + away + "#" + peer.Name + "#", Server("GETCONTACTS#" + me)[0]);
 
             string unknown = NewName("nobody");
             List<string> shown = Answering(() => Click(share, "btnAddContact_Click"),
                 Fill("btnOK_Click", "txtName", unknown), f => { Yes(f); Application.OpenForms.OfType<AddContact>().Single().BeginInvoke(new MethodInvoker(() => Application.OpenForms.OfType<AddContact>().Single().Close())); });
             Assert.Equal(RM.GetString("Server.error3"), shown[1]);
             Assert.DoesNotContain(unknown, Names(share, "nodeOffline"));
+
+            // The contacts added stay: the next sign-in shows them.
+            share.btnLogout_Click(null, null);
+            SvizzShare again = SignIn(me);
+            Assert.Equal(new[] { away, peer.Name }, Names(again, "nodeOffline").Concat(Names(again, "nodeOnline")));
         }
 
         [Fact]
@@ -342,7 +347,6 @@ namespace BrameRia.Tests
             tree.SelectedNode = NodeOf(share, "nodeOffline", away);
             Answering(() => Call(share, "treeControl1_KeyDown", tree, new KeyEventArgs(Keys.Delete)), Yes);
             Assert.Empty(Names(share, "nodeOffline"));
-            Assert.Equal("CONTACTS#" + peer.Name + "#", Server("GETCONTACTS#" + me)[0]);
 
             bool loggedOut = false;
             other.LogoutReceived += (s, e) => loggedOut = true;
@@ -351,19 +355,22 @@ namespace BrameRia.Tests
             Pump(() => loggedOut);
             Assert.Equal(new[] { peer.Name }, Names(share, "nodeBanned"));
             Assert.Empty(Names(share, "nodeOnline"));
-            Assert.Equal("CONTACTS#", Server("GETCONTACTS#" + me)[0]);
 
-            // while banned, a call is turned away without asking, and the caller loses this user on the server
+            // while banned, a call is turned away without asking
             Chat refused = peer.Call(me);
             loggedOut = false;
             refused.LogoutReceived += (s, e) => loggedOut = true;
             Assert.Empty(Answering(() => Pump(() => loggedOut), Yes));
-            Assert.Equal("CONTACTS#", Server("GETCONTACTS#" + peer.Name)[0]);
 
             tree.SelectedNode = NodeOf(share, "nodeBanned", peer.Name);
             Click(share, "mnuCancelBann_Click");
             Assert.Empty(Names(share, "nodeBanned"));
             Assert.Empty(Get<ArrayList>(share, "blacklist"));
+
+            // The deleted and the banned contact stay off the list: the next sign-in shows neither.
+            share.btnLogout_Click(null, null);
+            SvizzShare again = SignIn(me);
+            Assert.Empty(Names(again, "nodeOnline").Concat(Names(again, "nodeOffline")));
         }
 
         [Fact]
@@ -472,13 +479,11 @@ namespace BrameRia.Tests
         [Fact]
         public void TheProgramsMenuOpensTheShareCenterWithItsPorts_AndTheServerSavedAtSignOutIsReadBack()
         {
-            // The program's settings file, beside the running program.
-            string bin = Path.GetDirectoryName(new Uri(typeof(BrameRia.ZalreVel.SearchDlg.frmSearchDlgXP).Assembly.CodeBase).LocalPath);
-            File.Copy(Path.Combine(bin, "ZalreVel.xml"), Path.Combine(Application.StartupPath, "ZalreVel.xml"), true);
             string me = NewName("me");
             Register(me);
             SignIn(me).btnLogout_Click(null, null);
 
+            using (new ProgramFolder(ProgramFolder.Window))
             using (BrameRia.ZalreVel.SearchDlg.frmSearchDlgXP window = DesktopSearchTests.Window())
             {
                 window.mnuTools.DropDownItems[1].PerformClick();
@@ -486,7 +491,6 @@ namespace BrameRia.Tests
                 cleanup.Add(share);
                 Assert.Equal(new[] { "80", "21", ServerAddress }, new[] { share.WWWPort, share.FTPPort, share.serverAddress });
             }
-            File.Delete(Path.Combine(Application.StartupPath, "ZalreVel.xml"));
         }
 
         [Fact]

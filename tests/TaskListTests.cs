@@ -10,16 +10,17 @@ using Xunit;
 
 namespace BrameRia.Tests
 {
-    public class TaskListTests
+    public class TaskListTests : IDisposable
     {
-        static readonly string Bin = Path.GetDirectoryName(new Uri(typeof(CTaskList).Assembly.CodeBase).LocalPath);
         const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+        // The scheduler's language file, beside the program.
+        readonly ProgramFolder Folder = new ProgramFolder("Language/ENschedulerStrings.xml");
+
+        public void Dispose() => Folder.Dispose();
 
         // The scheduler as the desktop program creates it, on a settings folder of its own.
         static CTaskList NewList(string dir, int group = 1)
         {
-            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Language"));
-            File.Copy(Path.Combine(Bin, "Language", "ENschedulerStrings.xml"), Path.Combine(Application.StartupPath, "Language", "ENschedulerStrings.xml"), true);
             return new CTaskList("en", CTaskList.CLASS_USER.APPLICATION, group, CTaskList.RUN_AS_PART_OF.ELVAVIO, dir, false);
         }
 
@@ -205,7 +206,7 @@ namespace BrameRia.Tests
         public void TheProgramsWindowRunsTheSchedulerOnItsSettingsFolderAndSaysWhichTaskFired()
         {
             Data_Search_Technologies.SearchServer.GlbSettings.glb_UserSettings = NewDir() + Path.DirectorySeparatorChar;
-            NewList(NewDir()); // puts the scheduler's language file beside the running program
+            using (new ProgramFolder(ProgramFolder.Window))
             using (BrameRia.ZalreVel.SearchDlg.frmSearchDlgXP window = DesktopSearchTests.Window())
             {
                 DateTime due = Due();

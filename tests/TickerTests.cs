@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -18,23 +19,22 @@ namespace BrameRia.Tests
     // The news ticker as the program's window joins it: a form with a bottom panel,
     // new TickerMethods(panel, ...), addTicker() at start and saveSettings() at close, against
     // the feeds of the web stand-in (stubs/start.sh).
-    public class TickerTests
+    public class TickerTests : IDisposable
     {
         const string World = "http://www.tickerfeeds.example/rss/world.xml";
         const string Tech = "http://www.tickerfeeds.example/rss/tech.xml";
         static readonly string Browser;
         static readonly string BrowserLog;
+        // The ticker reads its definition file, its language file and the program's settings file beside the program.
+        readonly ProgramFolder Folder = new ProgramFolder("TickerDefinition.xml", "Language/ENtickerStrings.xml", "ZalreVel.xml");
 
         static TickerTests()
         {
             // Each test starts and disposes tickers whose loads get aborted (at the first update tick, on
-            // dispose); an aborted load keeps its connection, and the default limit of two per host would
-            // soon leave every later load waiting for its timeout.
-            System.Net.ServicePointManager.DefaultConnectionLimit = 100;
-            string bin = Path.GetDirectoryName(new Uri(typeof(TickerMethods).Assembly.CodeBase).LocalPath);
-            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Language"));
-            foreach (string f in new[] { "TickerDefinition.xml", Path.Combine("Language", "ENtickerStrings.xml") })
-                File.Copy(Path.Combine(bin, f), Path.Combine(Application.StartupPath, f), true);
+            // dispose); an aborted load keeps its connection, and the limit of two per host would soon leave
+            // every later load waiting for its timeout. The feeds' host may have been asked before this runs
+            // (by the program's window in another test class), so its own limit is raised.
+            ServicePointManager.FindServicePoint(new Uri(World)).ConnectionLimit = 100;
             string dir = Path.Combine(Path.GetTempPath(), "ticker-browser-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             Browser = Path.Combine(dir, "browser.sh");
@@ -42,6 +42,8 @@ namespace BrameRia.Tests
             File.WriteAllText(Browser, "#!/bin/sh\necho \"$@\" >> \"" + BrowserLog + "\"\n");
             Process.Start("chmod", "+x \"" + Browser + "\"").WaitForExit();
         }
+
+        public void Dispose() => Folder.Dispose();
 
         // A fresh user settings folder, with a TickerSettings.xml holding the given sources.
         static string UserDir(bool alertSearch, params string[] feeds)
@@ -52,8 +54,6 @@ namespace BrameRia.Tests
             File.WriteAllText(dir + "TickerSettings.xml", "<Settings><UseAlertSearch>" + alertSearch + "</UseAlertSearch><Ticker><Sources>" + sources
                 + "</Sources><AutoSearch>True</AutoSearch><EachAlert>True</EachAlert></Ticker><ExternTicker /></Settings>");
             GlbSettings.glb_UserSettings = dir;
-            // The program's settings file, beside the running program.
-            File.Copy(Path.Combine(Path.GetDirectoryName(new Uri(typeof(frmSearchDlgXP).Assembly.CodeBase).LocalPath), "ZalreVel.xml"), Path.Combine(Application.StartupPath, "ZalreVel.xml"), true);
             return dir;
         }
 
@@ -131,15 +131,18 @@ namespace BrameRia.Tests
         public void TheProgramsWindowRunsTheTickerInItsBottomPanelAndSavesItsSettingsAtClose()
         {
             string dir = UserDir(false, World);
-            frmSearchDlgXP window = DesktopSearchTests.Window();
-            TickerMethods tm = window.TheTicker;
-            Assert.Same(tm.ticker.pnlBackground, window.panTicker.Controls[0]);
-            WaitLoaded(tm.ticker.tickerPanel1, "<World> Leaders agree on a new climate fund");
-            File.Delete(dir + "TickerSettings.xml");
-            window.Close();
-            Assert.Contains(World, File.ReadAllText(dir + "TickerSettings.xml"));
-            tm.externTicker.Dispose();
-            tm.ticker.Dispose();
+            using (new ProgramFolder(ProgramFolder.Window))
+            using (frmSearchDlgXP window = DesktopSearchTests.Window())
+            {
+                TickerMethods tm = window.TheTicker;
+                Assert.Same(tm.ticker.pnlBackground, window.panTicker.Controls[0]);
+                WaitLoaded(tm.ticker.tickerPanel1, "<World> Leaders agree on a new climate fund");
+                File.Delete(dir + "TickerSettings.xml");
+                window.Close();
+                Assert.Contains(World, File.ReadAllText(dir + "TickerSettings.xml"));
+                tm.externTicker.Dispose();
+                tm.ticker.Dispose();
+            }
         }
 
         [Fact]
