@@ -15,3 +15,9 @@ lpstat -p Preview >/dev/null 2>&1 || lpadmin -p Preview -E -v file:///dev/null
 lpadmin -d Preview
 (echo > /dev/tcp/127.0.0.2/5555) 2>/dev/null || { nohup mono ShareServer/bin/Debug/ShareServer.exe 127.0.0.2 5555 > /tmp/brameria-shareserver.log 2>&1 &
   for i in $(seq 50); do (echo > /dev/tcp/127.0.0.2/5555) 2>/dev/null && break; sleep 0.2; done; }
+# The share center's first server, for the user who runs this: the stand-in (the code's default is a fixed private address).
+settings="${XDG_DATA_HOME:-$HOME/.local/share}/BrameRia/ELVAVIO_Data/Settings"
+if [ ! -e "$settings/SvizzShareSettings.xml" ]; then
+  mkdir -p "$settings"
+  echo '<SvizzShareSettings><User><Username></Username><ServerAddress>127.0.0.2</ServerAddress><ServerPort>5555</ServerPort></User><LastLoggedIn></LastLoggedIn></SvizzShareSettings>' > "$settings/SvizzShareSettings.xml"
+fi

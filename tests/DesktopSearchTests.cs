@@ -63,7 +63,7 @@ namespace BrameRia.Tests
 
         static string[] Row(ListViewItem item) => item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray();
 
-        static string[] Browser(Action run)
+        internal static string[] Browser(Action run)
         {
             File.Delete(BrowserLog);
             run();
@@ -126,6 +126,12 @@ namespace BrameRia.Tests
                 // The first page of three is enough for two hits: the second page is not asked for.
                 Assert.Equal(3, f.lvResults.Items.Count);
                 Assert.DoesNotContain(f.lvResults.Items.Cast<ListViewItem>(), i => i.SubItems[2].Text.Contains("tomato-soup"));
+
+                // A box that holds no number falls back to 20.
+                f.TheWebSearchPanel.txtWebResults.Text = "many";
+                f.btnSearch.PerformClick();
+                Assert.Equal(4, f.lvResults.Items.Count);
+                Assert.Equal("20", f.TheWebSearchPanel.txtWebResults.Text);
             }
         }
 

@@ -136,6 +136,20 @@ namespace BrameRia.Tests
         }
 
         [Fact]
+        public void TheDialogsLinkOpensWithTheBrowserAndTheDialogGoesOn()
+        {
+            string[] opened = null;
+            Run run = new Run(NewLiveUpdate(), q =>
+            {
+                LinkLabel link = q.Controls.OfType<LinkLabel>().Single();
+                opened = DesktopSearchTests.Browser(() => typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(null) }));
+                Click(q, DialogResult.No);
+            });
+            Assert.Equal(new[] { "http://update.example/" }, opened);
+            Assert.Equal(0, run.Result);
+        }
+
+        [Fact]
         public void YesDownloadsUnpacksAndInstallsTheFiles()
         {
             Run run = new Run(NewLiveUpdate(), q => Click(q, DialogResult.Yes));

@@ -83,7 +83,7 @@ namespace BrameRia.Tests
         }
 
         // Runs an action that shows a message box; returns its text, answered with the given button.
-        static string MessageOf(Action run, DialogResult answer = DialogResult.OK)
+        internal static string MessageOf(Action run, DialogResult answer = DialogResult.OK)
         {
             string text = null;
             WithModal(run, "MessageBoxForm", f => { text = (string)Get(f, "msgbox_text"); f.DialogResult = answer; });
@@ -255,6 +255,13 @@ namespace BrameRia.Tests
             Click("btnRememberListDeleteList_Click");
             Assert.Equal(new[] { "2.wss.del" }, Names(RemList));
             Assert.Equal(0, Portal.lbGemTable.Items.Count);
+        }
+
+        [Fact]
+        public void PortalLinkOpensItsAddressWithTheBrowser()
+        {
+            Assert.Equal(new[] { "http://www.siteportal.example/portal/index.php?lang=EN" }, Browser(() => Call(Portal, "lblPortalStartseite_LinkClicked", null, null)));
+            Assert.True(Portal.Visible);
         }
 
         [Fact]

@@ -494,12 +494,37 @@ namespace BrameRia.Tests
         }
 
         [Fact]
+        public void TheFirstSignInGoesToTheServerStartShSetsForTheUser()
+        {
+            // stubs/start.sh writes the share center's first server into the user settings folder of whoever runs it,
+            // which the program keeps in its user data folder.
+            string data = Path.Combine(Path.GetTempPath(), "sharecenter-data-" + Guid.NewGuid().ToString("N"));
+            System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo(Path.Combine(ProgramFolder.Root, "stubs", "start.sh")) { UseShellExecute = false };
+            start.EnvironmentVariables["XDG_DATA_HOME"] = data;
+            System.Diagnostics.Process.Start(start).WaitForExit();
+            Data_Search_Technologies.SearchServer.GlbSettings.glb_UserSettings = Path.Combine(data, "BrameRia", "ELVAVIO_Data", "Settings") + Path.DirectorySeparatorChar;
+
+            SvizzShare share = new SvizzShare("EN", "80", "21", "session", (o, e) => { });
+            cleanup.Add(share);
+            Assert.Equal(ServerAddress, share.serverAddress);
+            string me = NewName("me");
+            Register(me);
+            Answering(() => Click(share, "btnLogin_Click"), Fill("button1_Click", "txtUser", me, "txtPassword", "pw"), No);
+            Assert.True(share.online);
+        }
+
+        [Fact]
         public void ChangeServer_TakesTheNewAddress_AndTheSmileyLegendOpensFromTheChat()
         {
             SvizzShare share = new SvizzShare("EN", "80", "21", "session", (o, e) => { });
             cleanup.Add(share);
             Answering(() => Click(share, "mnuServer_Click"), Fill("btnOK_Click", "txtAddress", ServerAddress, "txtPort", "5555"));
             Assert.Equal(ServerAddress, share.serverAddress);
+            // A port that is no number is shown as an error, and the dialog takes nothing.
+            ChangeServer wrong = new ChangeServer(ServerAddress, 5555, RM);
+            Get<TextBox>(wrong, "txtPort").Text = "port";
+            Assert.Equal(new[] { RM.GetString("ChangeServer.errorPort") }, Answering(() => Click(wrong, "btnOK_Click"), Yes));
+            Assert.False(wrong.ok);
             string me = NewName("me");
             Register(me);
             Answering(() => Click(share, "btnLogin_Click"), Fill("button1_Click", "txtUser", me, "txtPassword", "pw"));

@@ -9,15 +9,19 @@ namespace BrameRia.Tests
 {
     public class SyriNorTests
     {
-        // A program folder with SyriNor, a pending update and shell scripts in place of the programs it starts.
-        static string MakeProgramFolder(bool withMissingFile)
+        // A program folder with SyriNor, a pending update and shell scripts in place of the programs it starts: SyriNor
+        // with the three folders it unpacks zips in, each with a zip, or a copy of the desktop program's build output
+        // (where live update starts SyriNor) with a zip in Language and the program itself.
+        static string MakeProgramFolder(bool withMissingFile, bool programsOutput = false)
         {
             string dir = Path.Combine(Path.GetTempPath(), "syrinor-" + Guid.NewGuid().ToString("N"));
+            if (programsOutput)
+                Process.Start("cp", "-r \"" + Path.Combine(ProgramFolder.Root, "012_BrameRiaZalreVel", "bin", "Debug") + "\" \"" + dir + "\"").WaitForExit();
             Directory.CreateDirectory(Path.Combine(dir, "Update"));
             foreach (string f in Directory.GetFiles(Path.GetDirectoryName(new Uri(typeof(frmSyriNor).Assembly.CodeBase).LocalPath)))
-                if (f.EndsWith(".dll") || f.EndsWith("SyriNor.exe"))
+                if (!programsOutput && (f.EndsWith(".dll") || f.EndsWith("SyriNor.exe")))
                     File.Copy(f, Path.Combine(dir, Path.GetFileName(f)));
-            foreach (string sub in new[] { "Language", "exst", "Icons" })
+            foreach (string sub in programsOutput ? new[] { "Language" } : new[] { "Language", "exst", "Icons" })
             {
                 Directory.CreateDirectory(Path.Combine(dir, sub));
                 using (ZipArchive zip = ZipFile.Open(Path.Combine(dir, sub, "pack.zip"), ZipArchiveMode.Create))
@@ -30,7 +34,7 @@ namespace BrameRia.Tests
             File.WriteAllText(Path.Combine(dir, "Update", "G10Install.xml"), "<UpdateRules>"
                 + "<Rule><UpdateType>1</UpdateType><FileName>a.txt</FileName></Rule>"
                 + "<Rule><UpdateType>1</UpdateType><FileName>b.txt</FileName><InstallPath>sub</InstallPath></Rule></UpdateRules>");
-            foreach (string exe in new[] { "Elvavio.exe", "ElvavioLinkRebuilderDe.exe" })
+            foreach (string exe in programsOutput ? new[] { "ElvavioLinkRebuilderDe.exe" } : new[] { "Elvavio.exe", "ElvavioLinkRebuilderDe.exe" })
                 WriteScript(Path.Combine(dir, exe), "echo \"$(basename \"$0\") $@\" >> \"$(dirname \"$0\")/started.txt\"");
             return dir;
         }
@@ -41,10 +45,12 @@ namespace BrameRia.Tests
             Process.Start("chmod", "+x \"" + path + "\"").WaitForExit();
         }
 
+        // Runs SyriNor in the folder; what it starts keeps its user data in the folder's data/.
         static void RunSyriNor(string dir)
         {
             ProcessStartInfo psi = new ProcessStartInfo("mono", "SyriNor.exe") { WorkingDirectory = dir, UseShellExecute = false };
             psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+            psi.EnvironmentVariables["XDG_DATA_HOME"] = Path.Combine(dir, "data");
             using (Process p = Process.Start(psi))
                 Assert.True(p.WaitForExit(60000), "SyriNor did not exit");
         }
@@ -69,6 +75,28 @@ namespace BrameRia.Tests
             string[] lines = File.ReadAllLines(started);
             Array.Sort(lines);
             Assert.Equal(new[] { "Elvavio.exe /NoLiveCheck", "ElvavioLinkRebuilderDe.exe /S" }, lines);
+        }
+
+        [Fact]
+        public void AfterALiveUpdateItInstallsIntoTheProgramsFolderAndStartsTheProgramAgain()
+        {
+            string dir = MakeProgramFolder(false, true);
+            try
+            {
+                RunSyriNor(dir);
+                Assert.Equal("new b", File.ReadAllText(Path.Combine(dir, "sub", "b.txt")));
+                Assert.False(File.Exists(Path.Combine(dir, "Update", "G10Install.xml")));
+                Assert.Equal("Language", File.ReadAllText(Path.Combine(dir, "Language", "Language.txt")));
+                // The program has started: its start makes the user settings folder.
+                string settings = Path.Combine(dir, "data", "BrameRia", "ELVAVIO_Data", "Settings");
+                for (int i = 0; i < 100 && !Directory.Exists(settings); i++)
+                    System.Threading.Thread.Sleep(100);
+                Assert.True(Directory.Exists(settings));
+            }
+            finally
+            {
+                Process.Start("pkill", "-f \"" + dir + "/Elvavio.exe\"").WaitForExit();
+            }
         }
 
         [Fact]

@@ -122,6 +122,28 @@ namespace BrameRia.Tests
         }
 
         [Fact]
+        public void ATimeThatIsNoTimeIsShownAndNeitherAddsNorChangesATask()
+        {
+            CTaskList list = NewList(NewDir());
+            List<string> said = new List<string>();
+            WhileOpen<frmTaskList>(f =>
+            {
+                Fill(f, "Backup", CTask.FREQUENCY.DAILY, "08:00");
+                Get<Button>(f, "btnAdd").PerformClick();
+                Get<TextBox>(f, "txtTimes").Text = "8 o'clock";
+                said.Add(PortalTests.MessageOf(() => Get<Button>(f, "btnAdd").PerformClick()));
+                Get<ListView>(f, "lvTasks").Items[0].Selected = true;
+                Get<TextBox>(f, "txtTimes").Text = "8 o'clock";
+                said.Add(PortalTests.MessageOf(() => Get<Button>(f, "btnChange").PerformClick()));
+                Assert.True(f.Visible);
+                f.Close();
+            }, list.ShowDialog);
+            Assert.Equal(new[] { "Please give the times as hh:mm, separated by a semicolon." }, said.Distinct());
+            Assert.Equal(1, list.TaskCount);
+            Assert.Equal(DateTime.Today.AddHours(8), list.GetTask(0).Times.GetEntryByID(0));
+        }
+
+        [Fact]
         public void TheTimerFiresADueTaskWhenTheReminderCountdownRunsOut()
         {
             string dir = NewDir();

@@ -150,7 +150,7 @@ namespace BrameRia.SyriNor
 			}
 			try
 			{
-				Process.Start(absPathZalrevel + "\\Elvavio.exe","/NoLiveCheck");
+				Process.Start(Path.Combine(absPathZalrevel, "Elvavio.exe"),"/NoLiveCheck");
 			}
 			catch (Exception zalrevelX)
 			{

@@ -23,7 +23,8 @@ namespace BrameRia.ZalreVel
 			ListBoxMove.Bounds = new Rectangle(10, 190, 460, 110);
 			ListBoxMove.Items.AddRange(MoveList.ToArray());
 			LinkLabel lnkLink = new LinkLabel { Text = Link, Bounds = new Rectangle(10, 330, 460, 20) };
-			lnkLink.LinkClicked += (s, e) => Process.Start(Link);
+			// The page opens with the program's browser; one that cannot be started leaves the dialog as it is.
+			lnkLink.LinkClicked += (s, e) => { try { Process.Start("iexplore.exe", Link); } catch { } };
 			Button btnYes = new Button { Text = Yes, DialogResult = DialogResult.Yes, Bounds = new Rectangle(290, 365, 85, 25) };
 			Button btnNo = new Button { Text = No, DialogResult = DialogResult.No, Bounds = new Rectangle(385, 365, 85, 25) };
 			Controls.AddRange(new Control[] { new Label { Text = Text, Bounds = new Rectangle(10, 10, 460, 35) },

@@ -150,17 +150,27 @@ namespace BrameRia.TaskList
 
 		/// <summary>
 		/// Writes the fields into Task. The first time also goes to LastUpdate, which daily, hourly
-		/// and weekly tasks fire by.
+		/// and weekly tasks fire by. A time that is not a time is shown as an error; Task stays as it
+		/// is and null comes back.
 		/// </summary>
 		private CTask FieldsToTask(CTask Task)
 		{
+			CTimes Times = new CTimes();
+			try
+			{
+				foreach (string sTime in txtTimes.Text.Split(';'))
+					if (sTime.Trim() != "") Times.Add(Convert.ToDateTime(sTime.Trim()));
+			}
+			catch (FormatException)
+			{
+				MessageBox.Show(_myRM.GetString("frmTaskList.WrongTime"), "Error!", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return null;
+			}
 			Task.Assignment = txtDescription.Text;
 			Task.TaskType = (CTask.TASKTYPE)cbTaskType.SelectedIndex;
 			Task.Frequency = (CTask.FREQUENCY)cbFrequency.SelectedIndex;
 			Task.StartDate = dtpStartDate.Value.Date;
-			Task.Times.DeleteAll();
-			foreach (string sTime in txtTimes.Text.Split(';'))
-				if (sTime.Trim() != "") Task.Times.Add(Convert.ToDateTime(sTime.Trim()));
+			Task.Times = Times;
 			Task.LastUpdate = Task.StartDate + Task.Times.GetEntryByID(0).TimeOfDay;
 			Task.Days = new CDays(_myRM, cbDays[0].Checked, cbDays[1].Checked, cbDays[2].Checked, cbDays[3].Checked, cbDays[4].Checked, cbDays[5].Checked, cbDays[6].Checked);
 			Task.Remind = cbRemind.Checked;
@@ -172,7 +182,8 @@ namespace BrameRia.TaskList
 		{
 			CTask Task = new CTask(_myRM);
 			Task.GroupID = _TaskList.ActGroup;
-			_TaskList.AddTask(FieldsToTask(Task));
+			if (FieldsToTask(Task) == null) return;
+			_TaskList.AddTask(Task);
 			_TaskList.SaveTaskList();
 			FillList();
 		}
@@ -181,7 +192,9 @@ namespace BrameRia.TaskList
 		{
 			int Index = SelectedIndex();
 			if (Index < 0) return;
-			_TaskList.UpdateTask(Index, FieldsToTask(_TaskList.GetTask(Index)));
+			CTask Task = FieldsToTask(_TaskList.GetTask(Index));
+			if (Task == null) return;
+			_TaskList.UpdateTask(Index, Task);
 			_TaskList.SaveTaskList();
 			FillList();
 		}

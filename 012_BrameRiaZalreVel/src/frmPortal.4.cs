@@ -789,9 +789,15 @@ namespace BrameRia.ZalreVel
 			if (TheLink.Length >2)
 			{
 				SiteSearch.ProxyOn(proxyInfo);
-				// Process.Start hands the URL to the default browser. The proxy is set only around
-				// that call.
-				System.Diagnostics.Process.Start(TheLink);
+				// The page opens with the browser the rest of the program uses; one that cannot be
+				// started leaves the window as it is. The proxy is set only around that call.
+				try
+				{
+					System.Diagnostics.Process.Start("iexplore.exe", TheLink);
+				}
+				catch
+				{
+				}
 				SiteSearch.ProxyOff();
 			}
 		}

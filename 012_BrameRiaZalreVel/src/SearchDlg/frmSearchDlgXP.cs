@@ -162,17 +162,22 @@ namespace BrameRia.ZalreVel.SearchDlg
 		{
 			ArrayList arrStrukturen, WasDrin, TheStrukt, OrgHandlelist;
 			SortedList DieHandles;
+			// A hits box that holds no number falls back to its default of 20, as the portal's settings do.
+			TextBox txtHits = tabSearch.SelectedTab == tpSiteSearch ? TheSiteSearchPanel.txtWebResults : TheWebSearchPanel.txtWebResults;
+			int hits;
+			if (!int.TryParse(txtHits.Text, out hits))
+				txtHits.Text = (hits = 20).ToString();
 			Cursor = Cursors.WaitCursor;
 			lvResults.Items.Clear();
 			if (tabSearch.SelectedTab == tpSiteSearch)
 			{
 				new TheSiteSearch(TheSiteSearchPanel, out arrStrukturen, out WasDrin, out TheStrukt, out OrgHandlelist, out DieHandles, new PrioList.Priorities())
-					.StartTheSiteSearch(txtQuery.Text, "and", int.Parse(TheSiteSearchPanel.txtWebResults.Text), BrowserExe, new ArrayList(TheSiteSearchPanel.lbSitelist.CheckedItems), "");
+					.StartTheSiteSearch(txtQuery.Text, "and", hits, BrowserExe, new ArrayList(TheSiteSearchPanel.lbSitelist.CheckedItems), "");
 			}
 			else
 			{
 				new TheWebSearch(TheWebSearchPanel, out arrStrukturen, out WasDrin, out TheStrukt, out OrgHandlelist, out DieHandles, new PrioList.Priorities())
-					.StartTheWebSearch(txtQuery.Text, "and", int.Parse(TheWebSearchPanel.txtWebResults.Text), BrowserExe);
+					.StartTheWebSearch(txtQuery.Text, "and", hits, BrowserExe);
 			}
 			foreach (PublicDef.EinHandle1 hit in DieHandles.Values)
 			{

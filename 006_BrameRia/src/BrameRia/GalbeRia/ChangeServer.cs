@@ -20,9 +20,11 @@ namespace BrameRia.GalbeRia
 		private TextBox txtPort = new TextBox();
 		private Button btnOK = new Button();
 		private Button btnCancel = new Button();
+		private ResManagement myRM;
 
 		public ChangeServer(string serverAddress, int serverPort, ResManagement myRM)
 		{
+			this.myRM = myRM;
 			lbAddress.SetBounds(12, 15, 180, 16);
 			txtAddress.SetBounds(12, 35, 180, 20);
 			lbPort.SetBounds(202, 15, 80, 16);
@@ -49,8 +51,15 @@ namespace BrameRia.GalbeRia
 
 		private void btnOK_Click(object sender, System.EventArgs e)
 		{
+			// A port that is no number is shown as an error, and the dialog stays open.
+			int port;
+			if (!int.TryParse(txtPort.Text, out port))
+			{
+				MessageBox.Show(myRM.GetString("ChangeServer.errorPort"), "Error!", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
 			serverAddress = txtAddress.Text;
-			serverPort = Convert.ToInt32(txtPort.Text);
+			serverPort = port;
 			ok = true;
 			this.Close();
 		}
