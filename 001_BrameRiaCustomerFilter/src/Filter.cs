@@ -813,7 +813,8 @@ namespace BrameRia.CustomerFilter
 				pos2 = returnVal.IndexOf(">", pos2+1);
 				returnVal = returnVal.Substring(pos2+1);
 				pos2 = returnVal.IndexOf("</" + search + ">");
-				retur = returnVal.Substring(0,pos2);
+				if(pos2 > -1)
+					retur = returnVal.Substring(0,pos2);
 
 				return retur;
 			}
