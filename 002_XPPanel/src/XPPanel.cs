@@ -147,6 +147,11 @@ namespace XPPanel
 		private void _Paint(object sender,PaintEventArgs e)
 		{
 			first = false;
+			if(!hasXPStyle)
+			{
+				BackgroundImage = null;
+				return;
+			}
 			int w = Width;
 			int h = Height;
 			// Returns before allocating, since a bitmap with zero size cannot be created.
