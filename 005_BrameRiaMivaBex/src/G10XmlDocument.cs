@@ -9,7 +9,7 @@ namespace BrameRia.MivaBex
 	{
 		public override void Load(string filename)
 		{
-			if (filename.ToLower().StartsWith("http://"))
+			if (filename.ToLower().StartsWith("http://") || filename.ToLower().StartsWith("https://"))
 			{
 				base.Load(filename);
 			}
