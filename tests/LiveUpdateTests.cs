@@ -163,6 +163,25 @@ namespace BrameRia.Tests
         }
 
         [Fact]
+        public void ADownloadThatBrokeOffIsNotInstalledAndTheOtherFilesAre()
+        {
+            string zip = Path.Combine(ProgramFolder.Root, "stubs", "WebServer", "bin", "Debug", "sites", "mirror.example", "Download", "App", "LiveUpdate", "Tips.zip");
+            byte[] whole = File.ReadAllBytes(zip);
+            try
+            {
+                File.WriteAllBytes(zip, whole.Take(whole.Length / 2).ToArray());
+                Run run = new Run(NewLiveUpdate(), q => Click(q, DialogResult.Yes));
+                Assert.Equal(0, run.Result);
+                Assert.Equal("Readme of the 2020-06-01 update.\n", File.ReadAllText(Readme));
+                Assert.Equal("old", File.ReadAllText(Tips));
+            }
+            finally
+            {
+                File.WriteAllBytes(zip, whole);
+            }
+        }
+
+        [Fact]
         public void AFileThatCannotBeReplacedIsLeftToSyriNor()
         {
             int result;

@@ -4,6 +4,7 @@ using System.IO;
 using System.Text;
 using System.Xml;
 using System.Net;
+using System.Security;
 using System.Globalization;
 using System.Windows.Forms;
 using ICSharpCode.SharpZipLib.Zip;
@@ -260,13 +261,13 @@ namespace BrameRia.ZalreVel
 					sw.WriteLine("<Rule>\n");
 					sw.WriteLine("<UpdateType>"+myFileData.UpdateType.ToString()+"</UpdateType>\n");
 					sw.WriteLine("<InstallType>"+myFileData.InstallType.ToString()+"</InstallType>\n");
-					sw.WriteLine("<EventName>"+myFileData.Event+"</EventName>\n");
-					sw.WriteLine("<FileName>"+myFileData.Name+"</FileName>\n");
-					sw.WriteLine("<InstallPath>"+myFileData.InstallPath+"</InstallPath>\n");
-					sw.WriteLine("<DUrl>"+myFileData.DownloadUrl+"</DUrl>\n");
-					sw.WriteLine("<DFile>"+myFileData.DFilename+"</DFile>\n");
+					sw.WriteLine("<EventName>"+SecurityElement.Escape(myFileData.Event)+"</EventName>\n");
+					sw.WriteLine("<FileName>"+SecurityElement.Escape(myFileData.Name)+"</FileName>\n");
+					sw.WriteLine("<InstallPath>"+SecurityElement.Escape(myFileData.InstallPath)+"</InstallPath>\n");
+					sw.WriteLine("<DUrl>"+SecurityElement.Escape(myFileData.DownloadUrl)+"</DUrl>\n");
+					sw.WriteLine("<DFile>"+SecurityElement.Escape(myFileData.DFilename)+"</DFile>\n");
 					sw.WriteLine("<DateTimeUTC>"+myFileData.VersionDate.ToString()+"</DateTimeUTC>\n");
-					sw.WriteLine("<Infotext>"+myFileData.Infotext+"</Infotext>\n");
+					sw.WriteLine("<Infotext>"+SecurityElement.Escape(myFileData.Infotext)+"</Infotext>\n");
 					sw.WriteLine("</Rule>\n");
 				}
 			}
@@ -331,6 +332,11 @@ namespace BrameRia.ZalreVel
 							File.Delete(ZipFile);
 							myFileData.DFilename = myFileData.Name;
 							FileList[i]          = myFileData;
+						}
+						else
+						{
+							myFileData.Downloaded = false;
+							FileList[i]           = myFileData;
 						}
 					}
 				}
@@ -409,7 +415,10 @@ namespace BrameRia.ZalreVel
 		}
 		private bool UnzipTheFile(string ZipFile,string Orgfilename)
 		{
-			ZipInputStream s = new ZipInputStream(File.OpenRead(ZipFile));
+			try
+			{
+			using (ZipInputStream s = new ZipInputStream(File.OpenRead(ZipFile)))
+			{
 			
 			ZipEntry theEntry;
 			while ((theEntry = s.GetNextEntry()) != null) {
@@ -434,6 +443,12 @@ namespace BrameRia.ZalreVel
 				}
 			}
 			s.Close();
+			}
+			}
+			catch
+			{
+				return false;
+			}
 			return true;
 		}
 		private void FillChecklistFromXML(MivaBex.G10XmlDocument UpdateDoc)
@@ -669,6 +684,10 @@ namespace BrameRia.ZalreVel
 				if (File.Exists(urlstring))
 				{
 					File.Copy(urlstring,TempPathName);
+				}
+				else
+				{
+					return false;
 				}
 				return true;
 			}
