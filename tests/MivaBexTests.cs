@@ -1,4 +1,5 @@
 using System.IO;
+using System.Text.RegularExpressions;
 using BrameRia.MivaBex;
 using Xunit;
 
@@ -12,11 +13,15 @@ namespace BrameRia.Tests
             using (ProgramFolder folder = new ProgramFolder())
             {
                 File.WriteAllText(folder.Keep("Language/ENtestmodStrings.xml"), "<LanguageFile><Hello>Hello</Hello><Bye>Bye</Bye></LanguageFile>");
-                File.WriteAllText(folder.Keep("Language/FRtestmodStrings.xml"), "<LanguageFile><Hello>Bonjour</Hello></LanguageFile>");
+                string french = folder.Keep("Language/FRtestmodStrings.xml");
+                File.WriteAllText(french, "<LanguageFile><Hello>Bonjour</Hello></LanguageFile>");
 
                 ResManagement fr = new ResManagement("fr", "TestMod");
                 Assert.Equal("Bonjour", fr.GetString("Hello"));
                 Assert.Equal("Bye", fr.GetString("Bye"));
+                Assert.Equal("Bye", fr.GetString("Bye"));
+                // The key missing from French is marked there once.
+                Assert.Single(Regex.Matches(File.ReadAllText(french), "<Bye>"));
                 Assert.Equal("Hello", new ResManagement("xx", "TestMod").GetString("Hello"));
             }
         }

@@ -76,6 +76,21 @@ namespace BrameRia.Tests
         static string[] Items(Form1 form, string list) => Get<CheckedListBox>(form, list).Items.Cast<string>().ToArray();
 
         [Fact]
+        public void AKeyMissingFromTheLanguageGivesTheEnglishTextAndIsMarkedThereOnce()
+        {
+            string german = Folder.Keep("Language/DEConfigStrings.xml");
+            File.WriteAllText(german, "<LanguageFile><SaveOK>Gespeichert.</SaveOK></LanguageFile>");
+            ResManagement rm = new ResManagement("de");
+            Assert.Equal("Gespeichert.", rm.GetString("SaveOK"));
+            Assert.Equal("Server Configurator", rm.GetString("Header.lbHeading"));
+            Assert.Equal("Server Configurator", rm.GetString("Header.lbHeading"));
+            XmlDocument file = new XmlDocument();
+            file.Load(german);
+            Assert.Equal(new[] { "#####MISSING#####Server Configurator" },
+                file.GetElementsByTagName("Header.lbHeading").Cast<XmlNode>().Select(n => n.InnerText));
+        }
+
+        [Fact]
         public void StartArgumentsChooseTheLanguageTheFileAndThePages()
         {
             File.WriteAllText(Folder.Keep("SearchServer.xml"), HandMade);

@@ -118,6 +118,7 @@ namespace BrameRia.MivaBex
 							XmlNode nd = XMLDoc.CreateNode (XmlNodeType.Element, tagname, "");
 							nd.InnerText = "#####MISSING#####" + result;
 							XMLDoc.GetElementsByTagName ("LanguageFile")[0].AppendChild (nd);
+							slTexte[tagname] = nd.InnerText;
 							XMLDoc.Save (filename);
 						}
 					}

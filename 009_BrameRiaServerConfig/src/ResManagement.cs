@@ -142,8 +142,9 @@ namespace BrameRia.ServerConfig
                             // "#####MISSING#####Save", giving translators the text to replace.
                             node2.InnerText = "#####MISSING#####" + str;
                             this.XMLDoc.GetElementsByTagName("LanguageFile")[0].AppendChild(node2);
-                            // Nothing here updates slTexte, so the same key comes back here on
-                            // every call.
+                            // slTexte keeps the marker, so later calls for the key do not append
+                            // it again.
+                            this.slTexte[tagname] = node2.InnerText;
                             this.XMLDoc.Save(this.filename);
                         }
                     }
