@@ -188,11 +188,37 @@ namespace BrameRia.Tests
             }, () => Call(list, "ValidateDailyTask", due, list.GetTask(0), 0));
             Assert.Null(fired);
             Assert.EndsWith(due.AddHours(1).ToShortTimeString(), shown);
-            Assert.Equal(due.AddHours(1), list.GetTask(0).LastUpdate);
+            Assert.Equal(due.AddHours(1), list.GetTask(1).LastUpdate);
+            Assert.Equal(due, list.GetTask(0).LastUpdate);
+            Assert.Equal(CTask.OWNER_TYPE.USER_TASK, list.GetTask(0).Owner);
 
-            CTask postponed = list.GetTask(0);
-            WhileOpen<frmReminder>(r => Get<Button>(r, "btnClose").PerformClick(), () => Call(list, "ValidateDailyTask", due.AddHours(1), postponed, 0));
+            CTask postponed = list.GetTask(1);
+            WhileOpen<frmReminder>(r => Get<Button>(r, "btnClose").PerformClick(), () => Call(list, "ValidateDailyTask", due.AddHours(1), postponed, 1));
             Assert.Same(postponed, fired);
+            Assert.Equal(1, list.TaskCount);
+        }
+
+        [Fact]
+        public void AMonthlyTaskKeepsItsDayAfterShortMonthsAndAConfirmedHourlyTaskComesBackTheNextHour()
+        {
+            CTaskList list = NewList(NewDir());
+            list.AddTask(CTask.FREQUENCY.MONTHLY, new DateTime(2026, 1, 31), CTask.OWNER_TYPE.USER_TASK, 1);
+            CTask monthly = list.GetTask(0);
+            monthly.Remind = false;
+            int hour = monthly.Times.GetEntryByID(0).Hour;
+            int fired = 0;
+            list.TimerAlarmMsg += (s, a) => fired++;
+            Call(list, "ValidateMonthlyTask", new DateTime(2026, 3, 28, hour, 0, 0), monthly, 0);
+            Assert.Equal(0, fired);
+            Call(list, "ValidateMonthlyTask", new DateTime(2026, 3, 31, hour, 0, 0), monthly, 0);
+            Assert.Equal(1, fired);
+
+            DateTime due = new DateTime(2026, 4, 1, 10, 0, 0);
+            list.AddTask(CTask.FREQUENCY.HOURLY, due, CTask.OWNER_TYPE.USER_TASK, 1);
+            CTask hourly = list.GetTask(1);
+            WhileOpen<frmReminder>(r => Get<Button>(r, "btnClose").PerformClick(), () => Call(list, "ValidateHourlyTask", due, hourly, 1));
+            Assert.Equal(2, fired);
+            Assert.Equal(due.AddHours(1), hourly.LastUpdate);
         }
 
         [Fact]

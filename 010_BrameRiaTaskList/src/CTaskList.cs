@@ -80,6 +80,7 @@ namespace BrameRia.TaskList
 		// Timer
 		private System.Windows.Forms.Timer _TimerForm   = new System.Windows.Forms.Timer();
 		private System.Timers.Timer        _TimerSystem = new System.Timers.Timer();
+		private readonly object            _oValidateLock = new object();
 
 		public bool             RemoteControl = false;
 		
@@ -229,7 +230,17 @@ namespace BrameRia.TaskList
 		
 		private void timerTickSystem(object sender, System.Timers.ElapsedEventArgs e)
 		{
-			ValidateTasks();
+			if (Monitor.TryEnter(_oValidateLock))
+			{
+				try
+				{
+					ValidateTasks();
+				}
+				finally
+				{
+					Monitor.Exit(_oValidateLock);
+				}
+			}
 			fireTimerTickMsg(DateTime.Now.ToShortDateString());
 		}
 
@@ -436,11 +447,12 @@ namespace BrameRia.TaskList
 
 		public void InsertTask(int Index, CTask Task)
 		{
-			// InsertTask leaves _iTaskCount unchanged, so after an insert the last task is beyond
-			// every index check and is not saved until another change refreshes the count.
+			// InsertTask refreshes _iTaskCount after an insert so that every index check and the
+			// save see the whole list.
 			if (Index >=0 && Index < this._iTaskCount)
 			{
 				_arTaskList.Insert(Index, Task);
+				this._iTaskCount = _arTaskList.Count;
 			}
 		}
 		
@@ -590,15 +602,17 @@ namespace BrameRia.TaskList
 		private void ValidateMonthlyTask(DateTime dtNow, CTask Task, int Index)
 		{
 			// Steps forward from StartDate one month at a time until reaching today. A start on
-			// the 31st becomes the 30th or 28th after short months, and AddMonths keeps that
-			// shorter day from then on.
+			// the 31st becomes the 30th or 28th in short months, and each step is counted from
+			// StartDate, so later months return to the original day.
 			if (dtNow.Date >= Task.StartDate.Date)
 			{
 				DateTime dtDiver = Task.StartDate.Date;
+				int iMonths = 0;
 
 				while (dtDiver.Date < dtNow.Date)
 				{
-					dtDiver = dtDiver.AddMonths(1);
+					iMonths++;
+					dtDiver = Task.StartDate.Date.AddMonths(iMonths);
 				}
 				
 				if (dtNow.Date == dtDiver.Date)
@@ -1125,7 +1139,7 @@ namespace BrameRia.TaskList
                         }
                         else
                         {
-                            Task.LastUpdate = Now;
+                            Task.LastUpdate = (Task.Frequency == CTask.FREQUENCY.HOURLY) ? Now.AddHours(1) : Now;
                             UpdateTask(Index, Task);
                             SaveTaskList();
                             _dtLastExecutedTask = Now;
@@ -1135,9 +1149,9 @@ namespace BrameRia.TaskList
                 }
 
                 // A DateTime tag means "remind me later". Admin tasks get a copy added at the end
-                // of the list, because the original is deleted only when it fires. User tasks are
-                // rewritten in place and become admin tasks, so they are removed after their next
-                // firing.
+                // of the list, because the original is deleted only when it fires. User tasks also
+                // get a copy added as an admin task, which is removed after its firing, while the
+                // original keeps its schedule.
                 if (frmRem.Tag.GetType().Name.ToLower() == "datetime")
                 {
                     if (Task.Owner == CTask.OWNER_TYPE.ADMIN_TASK)
@@ -1153,13 +1167,14 @@ namespace BrameRia.TaskList
                     }
                     else
                     {
-                        Task.LastUpdate = Convert.ToDateTime(frmRem.Tag);
-                        Task.Times.DeleteAll();
-                        Task.Times.Add(Task.LastUpdate);
+                        CTask NewUserApptTask = Task.CopyTask(Task);
+                        NewUserApptTask.LastUpdate = Convert.ToDateTime(frmRem.Tag);
+                        NewUserApptTask.Times.DeleteAll();
+                        NewUserApptTask.Times.Add(NewUserApptTask.LastUpdate);
 
-                        Task.Owner = CTask.OWNER_TYPE.ADMIN_TASK;
+                        NewUserApptTask.Owner = CTask.OWNER_TYPE.ADMIN_TASK;
 
-                        UpdateTask(Index, Task);
+                        AddTask(NewUserApptTask);
                         SaveTaskList();
                     }
                 }
@@ -1440,8 +1455,8 @@ namespace BrameRia.TaskList
 				// writes the startelement.
 				textWriter.WriteStartElement("TaskList");
 
-				// Only the first _iTaskCount entries are written, which can be fewer than the list
-				// holds after InsertTask.
+				// Only the first _iTaskCount entries are written, which matches what the list
+				// holds.
 				for (int i=0; i<this._iTaskCount; i++) 
 				{
 					CTask Task = (CTask)_arTaskList[i];
