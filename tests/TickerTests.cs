@@ -262,6 +262,9 @@ namespace BrameRia.Tests
                 Assert.True(ext.Visible);
                 Assert.True(ext.TopMost);
                 Assert.Equal(wa.Top, ext.Top);
+                // Its loads go to the update handler, which ends each one (the alert search is off, the auto search on).
+                WaitLoaded(ext.tickerPanel1, "<World> Leaders agree on a new climate fund");
+                Assert.False(((Timer)Field(ext.tickerPanel1, "threadTimer")).Enabled);
 
                 ext.mnuBottom.PerformClick();
                 Assert.Equal(wa.Bottom, ext.Bottom);

@@ -300,7 +300,10 @@ namespace BrameRia.ZalreVel.SearchDlg
                         OneUserWordList alertWordList = new OneUserWordList("ticker", ticker.alertWords);
                         alertWordLists.Add(alertWordList);
                     }
-                    catch{}
+                    catch
+                    {
+                        if (alertWordLists.Count == 0) alertWordLists.Add(new OneUserWordList("ticker", ticker.alertWords));
+                    }
 
                     if (autoSearch)
                     {
@@ -1136,10 +1139,10 @@ namespace BrameRia.ZalreVel.SearchDlg
 
                 // A periodic tick never interrupts a search still in progress; any other word
                 // change stops the running search and restarts it with the new list.
-                if (!e.updateTick || !alertSearch.running)
+                if (alertSearch != null && (!e.updateTick || !alertSearch.running))
                 {
-                    // alertSearch is used here without a null check, so this path needs the alert
-                    // search to have been built in addTicker.
+                    // alertSearch is checked above, so this path runs only when the alert search
+                    // was built in addTicker.
                     if (ticker.alertWords.Count > 0)
                     {
                         alertSearch.stop();
