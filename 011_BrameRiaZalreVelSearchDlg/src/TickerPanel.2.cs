@@ -1459,7 +1459,7 @@ namespace BrameRia.ZalreVel.SearchDlg
             catch
             {
             }
-            updateTimer = new Timer();
+            updateTimer = new Timer(components);
             updateTimer.Interval = 60000 * updateInterval;//=== Minuten nach dem "normalen" Intervall
             updateTimer.Tick += new EventHandler(this.updateTimer_Tick);		//Zeittick wird behandelt
             // A load that is still running is aborted before a new one starts, so only one worker
