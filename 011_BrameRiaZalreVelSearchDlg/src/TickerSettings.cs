@@ -153,6 +153,7 @@ namespace BrameRia.ZalreVel.SearchDlg
 			XmlElement root = XmlWebrules.DocumentElement;
 
 			TickerChannels.Clear();
+			Array.Clear(chkTickerChannels, 0, chkTickerChannels.Length);
 
 			//zuerst die TabGroups
 
@@ -166,6 +167,10 @@ namespace BrameRia.ZalreVel.SearchDlg
 			if(Tabgroups.Count == 1 )
 			{
 				tabControlWeb.HideTabsMode = HideTabsModes.HideAlways;
+			}
+			else
+			{
+				tabControlWeb.HideTabsMode = HideTabsModes.ShowAlways;
 			}
 
 			tabControlWeb.Enabled = true;
