@@ -458,6 +458,16 @@ namespace BrameRia.ZalreVel.SearchDlg
 		{
 			counter.Remove(deskPos);
 			base.Close();
+			if(timer != null)
+			{
+				timer.Stop();
+				timer.Dispose();
+			}
+			if(timer2 != null)
+			{
+				timer2.Stop();
+				timer2.Dispose();
+			}
 			base.Dispose();
 		}
 
