@@ -50,8 +50,7 @@ namespace BrameRia.ZalreVel
 			MyCheckbox.BackColor = Color.GreenYellow;
 			MyCheckbox.Refresh();
 
-			// Spaces become "+" here, while the other engine uses "%20".
-			SearchString= SearchString.Replace(" ","+");
+			SearchString= Uri.EscapeDataString(SearchString);
 			bool isNext = true;
 			string strNext = "";
 			int TrefferCounter = 0;

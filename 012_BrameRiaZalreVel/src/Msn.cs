@@ -57,9 +57,9 @@ namespace BrameRia.ZalreVel
 			MyCheckbox.BackColor = Color.GreenYellow;
 			MyCheckbox.Refresh();
 
-			// Spaces are pre-encoded here; the browser URL is built by concatenation, not from a
+			// The term is pre-encoded here; the browser URL is built by concatenation, not from a
 			// query collection.
-			SearchString= SearchString.Replace(" ","%20");
+			SearchString= Uri.EscapeDataString(SearchString);
 			bool isNext = true;
 			string strNext = "";
 			int TrefferCounter = 0;

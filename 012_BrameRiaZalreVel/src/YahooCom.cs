@@ -60,9 +60,9 @@ namespace BrameRia.ZalreVel
 			PrimColor = MyCheckbox.BackColor;
 			MyCheckbox.BackColor = Color.GreenYellow;
 			MyCheckbox.Refresh();
-			// Spaces become '+' so the term works as a form-encoded query value in both the
-			// browser URL and the request.
-			SearchString = SearchString.Replace(" ", "+");
+			// The term is encoded so it works as a query value in both the browser URL and the
+			// request.
+			SearchString = Uri.EscapeDataString(SearchString);
 
 			bool loop = true;
 			string neuerUri = "";

@@ -60,8 +60,8 @@ namespace BrameRia.ZalreVel {
 			CurBackcolor        = MyCheckbox.BackColor;
 			MyCheckbox.BackColor = System.Drawing.Color.GreenYellow;
 			MyCheckbox.Refresh();
-			// Spaces become '+' so the terms can go straight into the query string.
-			SearchString        = SearchString.Replace(" ", "+");
+			// The terms are encoded so they can go straight into the query string.
+			SearchString        = Uri.EscapeDataString(SearchString);
 
 			bool dasgehtweiter = true;
 
