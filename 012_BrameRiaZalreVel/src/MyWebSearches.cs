@@ -68,14 +68,13 @@ namespace BrameRia.ZalreVel {
 		}  // End Constructor
 
 		public bool StartTheWebSearch(string SearchString, string art, int Counter, string exe) {
-			Thread[] thread = new Thread[SearchCount];
-			Neutral[] n = new Neutral[SearchCount];
+			Thread[] thread = new Thread[10 * 10];
+			Neutral[] n = new Neutral[10 * 10];
 			bool[] result = new bool[SearchCount];
 			bool TheResult = false;
 			int ZaeThread = 0;
-			// The grid is scanned 10x10, so up to 100 engines can be checked, but thread and n
-			// hold only SearchCount (30) slots; a 31st checked engine throws
-			// IndexOutOfRangeException after 30 threads are already started.
+			// The grid is scanned 10x10, so up to 100 engines can be checked; thread and n
+			// hold one slot per grid cell.
 			for (int i = 0; i < 10; i++) {
 				for (int j = 0; j < 10; j++) {
 					if (eWeb.SearchMachines[i, j] != null && eWeb.SearchMachines[i, j].Checked) {
