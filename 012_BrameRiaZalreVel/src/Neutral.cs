@@ -542,6 +542,7 @@ namespace BrameRia.ZalreVel
 								singleresults.Add(ErgString.Substring(positionold,position));
 								ErgString=ErgString.Substring(position+xpath.Length);
 								position=ErgString.IndexOf(xpath2);
+								xpath=xpath2;
 							}
 						}
 						else
@@ -549,6 +550,7 @@ namespace BrameRia.ZalreVel
 							singleresults.Add(ErgString.Substring(positionold,position));
 							ErgString=ErgString.Substring(position+xpath.Length);
 							position=ErgString.IndexOf(xpath2);
+							xpath=xpath2;
 						}
 
 					}
