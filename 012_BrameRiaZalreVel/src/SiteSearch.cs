@@ -767,9 +767,9 @@ namespace BrameRia.ZalreVel
             {
                 pos = s.IndexOf("&#", pos);
                 if (pos < 0) break;
-                CharCode = s.Substring(pos, 6);
-                if (!CharCode.EndsWith(";")) CharCode = CharCode.Substring(0, 5);
-                if (!CharCode.EndsWith(";"))
+                CharCode = s.Substring(pos, Math.Min(6, s.Length - pos));
+                if (!CharCode.EndsWith(";")) CharCode = CharCode.Substring(0, Math.Min(5, CharCode.Length));
+                if (CharCode.Length < 5 || !CharCode.EndsWith(";"))
                 {
                     // Not a two- or three-digit reference; step past this "&#".
                     pos++;
