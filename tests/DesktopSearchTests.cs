@@ -105,6 +105,21 @@ namespace BrameRia.Tests
         }
 
         [Fact]
+        public void WithoutItsRulesFileTheWindowSaysSoForBothSearchesAndOpensWithNoEngines()
+        {
+            File.Delete(Path.Combine(Application.StartupPath, "WebSearch.xml"));
+            frmSearchDlgXP f = null;
+            string web = null;
+            string site = PortalTests.MessageOf(() => web = PortalTests.MessageOf(() => f = Window()));
+            using (f)
+            {
+                Assert.All(new[] { web, site }, m => Assert.Contains("WebSearch.xml", m));
+                Assert.Null(f.TheWebSearchPanel.SearchMachines[0, 0]);
+                Assert.Null(f.TheSiteSearchPanel.SearchMachines[0, 0]);
+            }
+        }
+
+        [Fact]
         public void QueryThatMatchesNothingListsNoHitsAndSaysSo()
         {
             using (frmSearchDlgXP f = Window())

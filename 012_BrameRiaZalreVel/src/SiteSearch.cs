@@ -877,12 +877,14 @@ namespace BrameRia.ZalreVel
 
         /// <summary>
         /// Builds one tab per /WebSearch/Tabgroup node and one checkbox per SearchMachine whose
-        /// SiteSearch text is true. Needs LoadRules to have succeeded and WebTabPage and
+        /// SiteSearch text is true, and nothing when LoadRules failed. Needs WebTabPage and
         /// SearchMachines allocated for at least as many tabs and nodes as the file holds.
         /// </summary>
         private void BuildTabGroup()
         {
             System.Xml.XmlElement root = XmlWebrules.DocumentElement;
+            if (root == null)
+                return;
 
             string xmlsite = "";
 

@@ -611,12 +611,12 @@ namespace BrameRia.ZalreVel
 
 				if (Pos >= 0)
 				{
-					Suchstr = _NewData.Substring(Pos, 6);
+					Suchstr = _NewData.Substring(Pos, Math.Min(6, _NewData.Length - Pos));
 					if (!Suchstr.EndsWith(";"))  //evtl.  &#59999;
 					{
-						Suchstr = Suchstr.Substring(0, 5);
+						Suchstr = Suchstr.Substring(0, Math.Min(5, Suchstr.Length));
 					}
-					if (!Suchstr.EndsWith(";"))  // weder noch
+					if (Suchstr.Length < 5 || !Suchstr.EndsWith(";"))  // weder noch
 					{
 						Pos++;
 					}
@@ -767,6 +767,8 @@ namespace BrameRia.ZalreVel
 		{
 
 			XmlElement docelem	= this.XmlWebrules.DocumentElement;
+			if (docelem == null)
+				return;
 			string xmlToSelect = "";
 
 			xmlToSelect = "/WebSearch/Tabgroup";
@@ -795,8 +797,8 @@ namespace BrameRia.ZalreVel
 				// Enabled values.
 				try
 				{
-					this.WebTabPage[t].Visible = Convert.ToBoolean(myNodeList[t].SelectSingleNode("TBVisible"));
-					this.WebTabPage[t].Enabled = Convert.ToBoolean(myNodeList[t].SelectSingleNode("TBActive"));
+					this.WebTabPage[t].Visible = Convert.ToBoolean(myNodeList[t].SelectSingleNode("TBVisible").InnerText);
+					this.WebTabPage[t].Enabled = Convert.ToBoolean(myNodeList[t].SelectSingleNode("TBActive").InnerText);
 				}
 				catch{}
 				this.tabControlWeb.TabPages.AddRange(new Crownwood.DotNetMagic.Controls.TabPage[] {this.WebTabPage[t]});
