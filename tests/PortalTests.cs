@@ -114,6 +114,31 @@ namespace BrameRia.Tests
         }
 
         [Fact]
+        public void ABrokenCategoryFileLeavesNoSampleListsAndTheOwnListsStillLoad()
+        {
+            string categories = Path.Combine(ProgramFolder.Root, "stubs", "WebServer", "bin", "Debug", "sites", "www.sitelists.example", "Download", "SL", "CatDefinition.xml");
+            byte[] whole = File.ReadAllBytes(categories);
+            try
+            {
+                File.WriteAllText(categories, "<CatDefinition><Tab>");
+                Directory.CreateDirectory(MyList);
+                File.WriteAllText(Path.Combine(MyList, "walks.wss"), "<Sitelist><Titel>Walks</Titel><Description>Mountain walks</Description><Sites><Site>travel.example</Site></Sites></Sitelist>");
+                Portal.Close();
+                SiteSearch.SiteSearchIsOpen = false;
+                Call(Host.TheSiteSearchPanel, "btnStartPortal_Click", null, EventArgs.Empty);
+                frmPortal reopened = (frmPortal)Get(Host.TheSiteSearchPanel, "fp");
+                Assert.NotSame(Portal, reopened);
+                Assert.Equal(1, reopened.lbTable.Items.Count);
+                Assert.Empty(((Crownwood.DotNetMagic.Controls.TabControl)Get(reopened, "tabControlDefaultLists")).TabPages);
+                reopened.Close();
+            }
+            finally
+            {
+                File.WriteAllBytes(categories, whole);
+            }
+        }
+
+        [Fact]
         public void SavingASampleListStoresItUnderMyListsAndASecondSaveAsksAboutTheDuplicate()
         {
             Crownwood.DotNetMagic.Controls.TreeControl tree = ((Crownwood.DotNetMagic.Controls.TreeControl[])Get(Portal, "treeControlTabs"))[0];

@@ -125,10 +125,11 @@ namespace BrameRia.ZalreVel
 			SiteSearch.ProxyOff();
 
 
+			doc = null;
 			if(OK && File.Exists(TempFile))
+				doc = TryLoadXml(TempFile);
+			if(doc != null)
 			{
-				doc = new XmlDocument();
-				doc.Load(TempFile);
 				XmlElement root = doc.DocumentElement;
 
 
@@ -238,6 +239,20 @@ namespace BrameRia.ZalreVel
 			return name != null && name.IndexOfAny(Path.GetInvalidFileNameChars()) < 0;
 		}
 
+		private static XmlDocument TryLoadXml(string Filename)
+		{
+			try
+			{
+				XmlDocument d = new XmlDocument();
+				d.Load(Filename);
+				return d;
+			}
+			catch (XmlException)
+			{
+				return null;
+			}
+		}
+
 		private string GetFileDateAsString(string Filename)
 		{
 			string myDateString="";
@@ -326,7 +341,16 @@ namespace BrameRia.ZalreVel
 			
 			SiteSearch.ProxyOff();
 			XmlDocument doc2 = new XmlDocument();
-			doc2.LoadXml(login);
+			try
+			{
+				doc2.LoadXml(login);
+			}
+			catch (XmlException)
+			{
+				btnSynchroniseWithPortal.Enabled=true;
+				this.Cursor = Cursors.Default ;
+				return;
+			}
 			
 			Console.WriteLine(doc2.InnerXml.ToString());
 			XmlElement root = doc2.DocumentElement;
@@ -705,7 +729,7 @@ namespace BrameRia.ZalreVel
 				else
 				{
 					
-					url = "http://portal.example/portal/components/com_sitesearch/api.php?task=save_newlist&userid="+m_id+"&name="+Titel+"&xml="+xml+"&description="+Description+"&id="+id;
+					url = "http://portal.example/portal/components/com_sitesearch/api.php?task=save_newlist&userid="+m_id+"&name="+Uri.EscapeDataString(Titel)+"&xml="+Uri.EscapeDataString(xml)+"&description="+Uri.EscapeDataString(Description)+"&id="+Uri.EscapeDataString(id);
 					Console.WriteLine(url);
 					WebRequest req = System.Net.WebRequest.Create(url);
 					WebResponse resp = req.GetResponse();
