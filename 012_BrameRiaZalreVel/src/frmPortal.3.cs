@@ -797,7 +797,8 @@ namespace BrameRia.ZalreVel
 					string FindThis="";
 					FindThis="/Sitelist/Description";
 					XmlNodeList elemList = root.SelectNodes(FindThis);
-					for (int n=0;n<elemList.Count;n++)
+					if (elemList.Count==0) _DescriptionML.Add("");
+					for (int n=0;n<elemList.Count && n<1;n++)
 					{
 						XmlNode node=elemList.Item(n);
 						_DescriptionML.Add(node.InnerText);		
@@ -805,7 +806,8 @@ namespace BrameRia.ZalreVel
 
 					FindThis="/Sitelist/Titel";
 					elemList = root.SelectNodes(FindThis);
-					for (int n=0;n<elemList.Count;n++)
+					if (elemList.Count==0) _TitelML.Add("");
+					for (int n=0;n<elemList.Count && n<1;n++)
 					{
 						XmlNode node=elemList.Item(n);
 						_TitelML.Add(node.InnerText);		

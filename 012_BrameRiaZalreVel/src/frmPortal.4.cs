@@ -323,8 +323,8 @@ namespace BrameRia.ZalreVel
 				lbGemTable.Items.Clear();
 				_gemTitel.Clear();
 				_gemDescription.Clear();
-				// Indices in _gemTitel, _gemDescription and _gemFile are meant to line up per
-				// file, so each file should hold exactly one Titel and one Description.
+				// Indices in _gemTitel, _gemDescription and _gemFile line up per file: each file
+				// gives its first Titel and Description, or an empty one when it has none.
 				for (int i = 0; i < TheListFiles.Length; i++)
 				{
 					XmlDocument XmlDoc = new XmlDocument();
@@ -334,14 +334,16 @@ namespace BrameRia.ZalreVel
 					string xpath = "";
 					xpath = "/Sitelist/Description";
 					XmlNodeList nodes = root.SelectNodes(xpath);
-					for (int ix = 0; ix < nodes.Count; ix++)
+					if (nodes.Count == 0) _gemDescription.Add("");
+					for (int ix = 0; ix < nodes.Count && ix < 1; ix++)
 					{
 						XmlNode node = nodes.Item(ix);
 						_gemDescription.Add(node.InnerText);
 					}
 					xpath = "/Sitelist/Titel";
 					nodes = root.SelectNodes(xpath);
-					for (int ix = 0; ix < nodes.Count; ix++)
+					if (nodes.Count == 0) _gemTitel.Add("");
+					for (int ix = 0; ix < nodes.Count && ix < 1; ix++)
 					{
 						XmlNode node = nodes.Item(ix);
 						_gemTitel.Add(node.InnerText);
