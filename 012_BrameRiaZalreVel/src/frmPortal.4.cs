@@ -411,7 +411,7 @@ namespace BrameRia.ZalreVel
 				}
 				else
 				{
-					RememberListAktivateToolbar();
+					RememberListDeAktivateToolbar();
 					lbGemUrl.Items.Clear();
 				}
 			}
