@@ -1,7 +1,7 @@
 // Stand-in for the third-party OOGroup.Windows.Forms.ImageButton, which no package registry serves.
-// Written from its callers in this project (001 frmCustomer_1/_2, 012 WebSearch; 006 Conference under
-// the name RalriNia.Windows.Forms.ImageButton): a Button that also draws an image, placed by an
-// alignment inside the given padding, greyed while the button is disabled.
+// Written from its callers in this project (001 frmCustomer_1/_2, 012 WebSearch, 006 Conference): a
+// Button that also draws an image, placed by an alignment inside the given padding, greyed while the
+// button is disabled.
 using System.Drawing;
 using System.Windows.Forms;
 
