@@ -1148,35 +1148,19 @@ namespace BrameRia.TaskList
                     }
                 }
 
-                // A DateTime tag means "remind me later". Admin tasks get a copy added at the end
-                // of the list, because the original is deleted only when it fires. User tasks also
-                // get a copy added as an admin task, which is removed after its firing, while the
-                // original keeps its schedule.
+                // A DateTime tag means "remind me later". Every task gets a copy added at the end
+                // of the list as an admin task, which is removed after its firing. An admin
+                // original is deleted only when it fires; a user task keeps its schedule.
                 if (frmRem.Tag.GetType().Name.ToLower() == "datetime")
                 {
-                    if (Task.Owner == CTask.OWNER_TYPE.ADMIN_TASK)
-                    {
-                        CTask NewApptTask = new CTask(this._myRM);
-                        NewApptTask = Task.CopyTask(Task);
-                        NewApptTask.LastUpdate = Convert.ToDateTime(frmRem.Tag);
-                        NewApptTask.Times.DeleteAll();
-                        NewApptTask.Times.Add(NewApptTask.LastUpdate);
-                        NewApptTask.Owner = CTask.OWNER_TYPE.ADMIN_TASK;
-                        AddTask(NewApptTask);
-                        SaveTaskList();
-                    }
-                    else
-                    {
-                        CTask NewUserApptTask = Task.CopyTask(Task);
-                        NewUserApptTask.LastUpdate = Convert.ToDateTime(frmRem.Tag);
-                        NewUserApptTask.Times.DeleteAll();
-                        NewUserApptTask.Times.Add(NewUserApptTask.LastUpdate);
-
-                        NewUserApptTask.Owner = CTask.OWNER_TYPE.ADMIN_TASK;
-
-                        AddTask(NewUserApptTask);
-                        SaveTaskList();
-                    }
+                    CTask NewApptTask = new CTask(this._myRM);
+                    NewApptTask = Task.CopyTask(Task);
+                    NewApptTask.LastUpdate = Convert.ToDateTime(frmRem.Tag);
+                    NewApptTask.Times.DeleteAll();
+                    NewApptTask.Times.Add(NewApptTask.LastUpdate);
+                    NewApptTask.Owner = CTask.OWNER_TYPE.ADMIN_TASK;
+                    AddTask(NewApptTask);
+                    SaveTaskList();
                 }
                 return true;
             }
