@@ -294,16 +294,13 @@ namespace BrameRia.ZalreVel.SearchDlg
                             }
 
                         }
-                           
-                        // Only one word list, named "ticker", is ever built; the autoSearch check
-                        // below reads it at index 0.
-                        OneUserWordList alertWordList = new OneUserWordList("ticker", ticker.alertWords);
-                        alertWordLists.Add(alertWordList);
                     }
-                    catch
-                    {
-                        if (alertWordLists.Count == 0) alertWordLists.Add(new OneUserWordList("ticker", ticker.alertWords));
-                    }
+                    catch{}
+
+                    // Only one word list, named "ticker", is ever built, also when the feeds could
+                    // not be read; the autoSearch check below reads it at index 0.
+                    OneUserWordList alertWordList = new OneUserWordList("ticker", ticker.alertWords);
+                    alertWordLists.Add(alertWordList);
 
                     if (autoSearch)
                     {
