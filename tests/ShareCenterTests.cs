@@ -544,11 +544,12 @@ namespace BrameRia.Tests
         }
 
         [Fact]
-        public void CheckedShares_AreSavedAtSignOutAndCheckedAgainWhenTheTreeComesBack()
+        public void CheckedSharesAndAutologin_AreSavedAtSignOut_TheNextStartSignsInAndChecksThemAgain()
         {
             string me = NewName("me");
             Register(me);
-            SvizzShare share = SignIn(me);
+            SvizzShare share = NewShareCenter();
+            Answering(() => Click(share, "btnLogin_Click"), f => { Get<CheckBox>(f, "chkAutologin").Checked = true; Fill("button1_Click", "txtUser", me, "txtPassword", "pw")(f); }, No);
             share.updatePath(SharedTree());
             TreeControl path = Get<TreeControl>(share, "tcPath");
             path.Nodes[0].Checked = true;
@@ -558,7 +559,9 @@ namespace BrameRia.Tests
             Assert.Contains("<OneNode>\\\\server\\share</OneNode>", saved);
             Assert.Contains("<OneNode>file://C:/data/docs</OneNode>", saved);
 
-            SvizzShare again = NewShareCenter();
+            SvizzShare again = null;
+            Answering(() => again = NewShareCenter(), No);
+            Assert.True(again.online);
             again.updatePath(SharedTree());
             TreeControl reloaded = Get<TreeControl>(again, "tcPath");
             Assert.Equal(new[] { true, false, true }, new[] { reloaded.Nodes[0], reloaded.Nodes[1], reloaded.Nodes[1].Nodes[0] }.Select(n => n.Checked));

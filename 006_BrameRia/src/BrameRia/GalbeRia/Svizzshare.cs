@@ -326,7 +326,6 @@ namespace BrameRia.GalbeRia
 					if (doc.GetElementsByTagName("SvizzShare")[0].InnerText == "enabled")
 					{
 						check = true;
-						this.loadSettings(true);
 					}
 				}
 			}
@@ -340,6 +339,9 @@ namespace BrameRia.GalbeRia
 				imgStatus.Images.Add((Image)new System.Resources.ResourceManager(typeof(SvizzShare)).GetObject("imgStatus" + i));
 
 			LocalizeForm();
+			// The saved settings check the shared folders and may sign in, so they load once the controls exist.
+			if (check)
+				this.loadSettings(true);
 		}
 		/// <summary>
 		/// Die verwendeten Ressourcen bereinigen.
