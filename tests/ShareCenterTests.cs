@@ -345,6 +345,11 @@ namespace BrameRia.Tests
             TreeControl tree = Get<TreeControl>(share, "treeControl1");
 
             tree.SelectedNode = NodeOf(share, "nodeOffline", away);
+            // With the server out of reach the contact stays, as the server still lists it.
+            share.serverAddress = "127.0.0.9";
+            Answering(() => Call(share, "treeControl1_KeyDown", tree, new KeyEventArgs(Keys.Delete)), Yes);
+            Assert.Equal(new[] { away }, Names(share, "nodeOffline"));
+            share.serverAddress = ServerAddress;
             Answering(() => Call(share, "treeControl1_KeyDown", tree, new KeyEventArgs(Keys.Delete)), Yes);
             Assert.Empty(Names(share, "nodeOffline"));
 

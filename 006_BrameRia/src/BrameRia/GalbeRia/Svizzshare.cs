@@ -1861,13 +1861,23 @@ namespace BrameRia.GalbeRia
 					IPEndPoint ep = new IPEndPoint(IPAddress.Parse(serverAddress), serverPort);
 					Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 					socket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, 1);
-					socket.Connect(ep);                
-					NetworkStream ns = new NetworkStream(socket);
-					byte[] wbytes = getCryptBytes("REMOVECONTACT#" + contactToDelete + "#" + this.user);
-					ns.Write(wbytes, 0, wbytes.Length);
-					wbytes = getCryptBytes("STOP#");
-					ns.Write(wbytes, 0, wbytes.Length);
-					socket.Close();
+					byte[] wbytes;
+					try
+					{
+						socket.Connect(ep);                
+						NetworkStream ns = new NetworkStream(socket);
+						wbytes = getCryptBytes("REMOVECONTACT#" + contactToDelete + "#" + this.user);
+						ns.Write(wbytes, 0, wbytes.Length);
+						wbytes = getCryptBytes("STOP#");
+						ns.Write(wbytes, 0, wbytes.Length);
+						socket.Close();
+					}
+					catch
+					{
+						// the server was not reached and still lists the contact, so it stays
+						socket.Close();
+						return;
+					}
 					
 					if (treeControl1.SelectedNode.Parent == this.nodeOnline)
 					{
