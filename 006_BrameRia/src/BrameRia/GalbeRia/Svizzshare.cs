@@ -2676,6 +2676,9 @@ namespace BrameRia.GalbeRia
 						}
 						else
 						{
+							// a contact already online gets the new chat in place of the old one
+							chatWindows.Remove(tempUser);
+							onUsers.Remove(tempUser);
 							chatWindows.Add(tempUser, tempchat);
 							contact tempContact = new contact(tempUser,null);
 							onUsers.Add(tempUser, tempContact);
