@@ -151,6 +151,10 @@ namespace BrameRia.Tests
             // "No" drops the second copy.
             Assert.Equal("This list is already in your lists. Keep the copy anyway?", MessageOf(() => Click("btnDefaultDonwload_Click"), DialogResult.No));
             Assert.Equal(new[] { "garden.wss" }, Names(MyList));
+            // The checksum that finds the copy is the file's MD5 in 32 hex digits.
+            string abc = Path.Combine(Settings, "abc.txt");
+            File.WriteAllText(abc, "abc");
+            Assert.Equal("900150983CD24FB0D6963F7D28E17F72", Portal.GetChecksum(abc));
         }
 
         [Fact]

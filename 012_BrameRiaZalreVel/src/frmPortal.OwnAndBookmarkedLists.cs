@@ -658,9 +658,8 @@ namespace BrameRia.ZalreVel
 				System.Text.StringBuilder sb = new System.Text.StringBuilder();
 				foreach (byte b in hash)
 				{
-					// "X1" writes at least one hex digit per byte, so 0x0A becomes "A" and 0x1F
-					// becomes "1F". The result has no fixed length.
-					sb.Append(string.Format("{0:X1}", b));
+					// "X2" writes two hex digits per byte, so 0x0A becomes "0A": 32 digits in all.
+					sb.Append(string.Format("{0:X2}", b));
 				}
 				Checksum = sb.ToString();
 			}
