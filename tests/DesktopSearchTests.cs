@@ -171,6 +171,9 @@ namespace BrameRia.Tests
                 string[] opened = Browser(() => Search(f, "tomatoes", 0));
                 Assert.Equal(new[] { "http://search.example/search?c=web&q=tomatoes&num=3&page=0" }, opened);
                 Assert.Empty(f.lvResults.Items);
+                // The search text is encoded, so an "&" in it stays part of the query.
+                opened = Browser(() => Search(f, "salt & pepper", 0));
+                Assert.Equal(new[] { "http://search.example/search?c=web&q=salt %26 pepper&num=3&page=0" }, opened);
             }
         }
 

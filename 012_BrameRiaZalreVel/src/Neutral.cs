@@ -129,6 +129,9 @@ namespace BrameRia.ZalreVel
 				PageModus=false;
 			}
 
+			// The user's text goes into the URL encoded; spaces and "!" stay for the relations and the negation below.
+			SearchString=Uri.EscapeDataString(SearchString).Replace("%20"," ").Replace("%21","!");
+
 			//Spezielle Relationen einfügen
 			int i=0;
 			int ResultCounter=0;
@@ -1075,8 +1078,8 @@ namespace BrameRia.ZalreVel
 			{
 				x=Parameter.GetKey(i);
 				s1=Parameter.GetValues(i);
-				// Keys with several values are repeated as key=value pairs; values are not
-				// URL-encoded here.
+				// Keys with several values are repeated as key=value pairs; values come encoded
+				// (the search text is encoded before the parameters are built).
 				for(int j=0;j<s1.Length;j++)
 				{
 					if(i>0 ||j>0)
